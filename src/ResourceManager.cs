@@ -1,0 +1,118 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Text;
+using UnityEngine;
+using System.IO;
+
+/// <summary>
+/// 资源加载器，封装资源加载过程和管理已加载的资料。
+/// </summary>
+public sealed class ResourceManager : Singleton<ResourceManager>, IResourceManager
+{
+
+    /// <summary>
+    /// Every call forwards to the instance from ResourceManagerMaker, which decides which loader is
+    /// used.
+    /// </summary>
+    IResourceManager ResInstance { get { return ResourceManagerMaker.Instance; } }
+    public UnityEngine.Object LoadGameObject(string name)
+    {
+        UnityEngine.Object ret = ResInstance.LoadAsset(name, typeof(GameObject));
+        return ret;
+    }
+
+    public UnityEngine.Object LoadObject(string name, Type type)
+    {
+        UnityEngine.Object ret = ResInstance.LoadAsset(name, type);
+
+        return ret;
+    }
+
+    /// <summary>
+    /// The text asset must exist; if it is missing, t is null and this throws. The reader decodes
+    /// with Encoding.Default, and the caller owns it and should dispose it.
+    /// </summary>
+    public StreamReader LoadText(string name)
+    {
+        TextAsset t = ResInstance.LoadAsset<TextAsset>(name);
+
+        MemoryStream sw = new MemoryStream(t.bytes);
+
+        return new StreamReader(sw, Encoding.Default);
+    }
+
+    public void UnloadAsset(string assetPath)
+    {
+        ResInstance.UnloadAsset(assetPath);
+    }
+
+    public void UnloadAsset(UnityEngine.Object obj)
+    {
+        ResInstance.UnloadAsset(obj);
+    }
+    public string[] GetFiles(string path)
+    {
+        return ResInstance.GetFiles(path);
+    }
+
+    /// <summary>
+    /// Does not forward to the loader, and neither argument is touched.
+    /// </summary>
+    public void CollectionRegister(ref Action action1, ref Action action2)
+    {
+    }
+
+    public void Refresh()
+    {
+        ResInstance.Refresh();
+    }
+    #region IResourceManager接口实现
+    public IProgress PrepareSystem(Action finishCallback)
+    {
+        IProgress ret = ResInstance.PrepareSystem(finishCallback);
+
+        return ret;
+    }
+
+    public T LoadAsset<T>(string assetPath) where T : UnityEngine.Object
+    {
+        T ret = ResInstance.LoadAsset<T>(assetPath);
+
+        return ret;
+    }
+
+    public UnityEngine.Object LoadAsset(string assetPath, Type type)
+    {
+        UnityEngine.Object ret = ResInstance.LoadAsset(assetPath, type);
+
+        return ret;
+    }
+
+    public IEnumerator LoadAssetAsycn<T>(string assetPath, Action<T> callback) where T : UnityEngine.Object
+    {
+        return ResInstance.LoadAssetAsycn(assetPath, callback);
+    }
+
+    public IEnumerator LoadAssetAsycn(string assetPath, Type type, Action<UnityEngine.Object> callback)
+    {
+        return ResInstance.LoadAssetAsycn(assetPath, type, callback);
+    }
+
+    public string SnapShot()
+    {
+        return ResInstance.SnapShot();
+    }
+
+    /// <summary>
+    /// Frees every unreferenced asset Unity holds, not only those loaded here. The returned
+    /// operation is not awaited.
+    /// </summary>
+    public void UnLoad()
+    {
+        //清理资源
+        Resources.UnloadUnusedAssets();
+    }
+
+    #endregion
+}
