@@ -202,7 +202,7 @@ public class ItemScript : MonoBehaviour {
     /// <summary>
     /// 创建当前表情
     /// </summary>
-    public void creatCurrentEmoji(int index,float timer)
+    public void creatCurrentEmoji(int index,float timer = 0)
     {
         m_index = index;
         // Index 5 means a random pick among 5, 6 and 7 (Random.Range with ints excludes the upper

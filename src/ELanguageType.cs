@@ -1,0 +1,5 @@
+public enum ELanguageType
+{
+    e_en,
+    e_cn,
+}

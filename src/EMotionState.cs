@@ -1,0 +1,6 @@
+public enum EMotionState
+{
+    e_null,
+    e_place,
+    e_shaking,
+}

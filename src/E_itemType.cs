@@ -1,0 +1,5 @@
+public enum E_itemType
+{
+    e_center,
+    e_right,
+}

@@ -1,0 +1,5 @@
+public enum E_moveDirType
+{
+    e_upAndDown,
+    e_leftAndRight,
+}

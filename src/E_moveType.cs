@@ -1,0 +1,5 @@
+public enum E_moveType
+{
+    e_toAndFro,
+    e_loop,
+}

@@ -1,0 +1,4 @@
+public enum EnumProgressState
+{
+    e_Done,
+}

@@ -1,0 +1,6 @@
+namespace JALMEDEX
+{
+    public enum EnumPropertyType
+    {
+    }
+}
