@@ -37,6 +37,7 @@ public sealed class GameLancher : MonoBehaviour
 
 	void Start()
 	{
+        DotConfig.DotSingleEvents(DotEventType.e_event_launchGame);
     }
 
     void Update () 

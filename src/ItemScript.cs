@@ -103,7 +103,7 @@ public class ItemScript : MonoBehaviour {
 
         m_slfeSpriteRenderer.sprite = m_selfSprite;
         m_spriteId = spriteId;
-        e_ItemState = E_itemState.e_null;
+        e_ItemState = E_itemState.e_unFinish;
         if (isCenter == true)
         {
             if (m_childSpriteRenderer == null)

@@ -344,6 +344,7 @@ public class UI_ControllerGame : MonoBehaviour
         }
 
         att_isStartPlayGame = true;
+        JALMEDEX.DotConfig.DotSingleEvents(JALMEDEX.DotEventType.e_event_startGame);
         m_ui_common.m_panel_game.SetActive(true);
         m_ui_common.m_panel_over.SetActive(false);
         Destroy(m_currentGameCtrlObj);

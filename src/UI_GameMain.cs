@@ -29,10 +29,12 @@ public class UI_GameMain : MonoBehaviour
     int m_index;
     private void OnEnable()
     {
+        creatCurrentEmoji(0, 0f);
     }
     void Start()
     {
         m_ui_common = UI_Common.Instence;
+        DotConfig.DotSingleEvents(DotEventType.e_event_enterMain);
 
         m_playGameBtn.onClick.AddListener(click_playGameBtn);
 

@@ -239,6 +239,12 @@ namespace UnityEngine
         internal static void Send(Component target, string message, params object[] args)
         {
             MethodInfo method = FindMethod(target.GetType(), message, args.Length);
+            if (method == null && args.Length > 0)
+            {
+                // Like Unity, a message may be written without its parameter.
+                method = FindMethod(target.GetType(), message, 0);
+                args = new object[0];
+            }
             if (method == null) return;
             try
             {
