@@ -152,7 +152,7 @@ namespace UnityEngine
         }
 
         /// <summary>Every active scene object, in hierarchy order.</summary>
-        internal static List<GameObject> ActiveObjects()
+        public static List<GameObject> ActiveObjects()
         {
             List<GameObject> list = new List<GameObject>();
             foreach (GameObject root in Roots()) Walk(root, list);
