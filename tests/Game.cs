@@ -71,7 +71,11 @@ public static class Game
     {
         PlayerAccountDB.SetPlayGameType(theme);
         if (theme == 1) PlayerAccountDB.SetAnimalMaxFinishLevel(level - 1);
-        else PlayerAccountDB.SetFruitMaxFinishLevel(level - 1);
+        else
+        {
+            PlayerAccountDB.SetFruitMaxFinishLevel(level - 1);
+            PlayerPrefs.SetString(AnimalsLevelCurrentScoreDB.AnimalLevelScoreKey, string.Concat(Enumerable.Repeat("3,", 15)));
+        }
         Run("tap themes", "wait 0.1", "tap cell_" + theme, "wait 0.1", "tap cell_" + level, "wait 0.5");
     }
 
