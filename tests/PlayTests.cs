@@ -55,6 +55,12 @@ public class PlayTests
         Assert.Null(Game.Find("game"));
         Assert.Equal(3, AnimalsLevelCurrentScoreDB.Instance.GetDict()[2]);
         Assert.Equal(2, PlayerAccountDB.GetAnimalMaxFinishLevel);
+
+        Game.Run("tap level_select", "wait 0.1");
+        Assert.Equal("3 / 45", Game.Find<Text>("theme_stars").text);
+        Assert.All(Game.Find<UI_Level_Item>("cell_2").m_starImageList, star => Assert.Equal("star_lit", star.sprite.name));
+        Assert.False(Game.Find<UI_Level_Item>("cell_3").m_levelUnlockBg.activeSelf);
+        Assert.True(Game.Find<UI_Level_Item>("cell_4").m_levelUnlockBg.activeSelf);
     }
 
     [Fact]
