@@ -367,12 +367,12 @@ public static class GameScene
         {
             Vector3 at = move == null ? new Vector3(2 * i - 2, -4) : new Vector3(2.4f, 2 - 2 * i);
             GameObject picture = Piece("picture_" + (i + 1), root.transform, at, 10, 1);
+            picture.AddComponent<BoxCollider2D>().size = new Vector2(1.2f, 1.2f);
             ItemScript item = picture.AddComponent<ItemScript>();
             item.e_ItemType = E_itemType.e_center;
             item.m_slfeSpriteRenderer = picture.GetComponent<SpriteRenderer>();
-            Piece("image", picture.transform, at, 0, 2).GetComponent<BoxCollider2D>().enabled = false;
+            Piece("image", picture.transform, at, 0, 2);
             item.m_statTxObj = Piece("star_fx", picture.transform, at, 0, 3);
-            item.m_statTxObj.GetComponent<BoxCollider2D>().enabled = false;
             play.m_pictureItemList.Add(item);
         }
         if (move == null)
@@ -401,7 +401,6 @@ public static class GameScene
         go.layer = layer;
         go.transform.SetParent(parent);
         go.transform.position = at;
-        go.AddComponent<BoxCollider2D>().size = new Vector2(1.2f, 1.2f);
         go.AddComponent<SpriteRenderer>().sortingOrder = order;
         go.AddComponent<Animator>();
         return go;
@@ -410,6 +409,7 @@ public static class GameScene
     static ItemScript Outline(Transform parent, Vector3 at, gameControllerMove mover)
     {
         ItemScript item = Piece("item", parent, at, 0, 0).AddComponent<ItemScript>();
+        item.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(1.2f, 1.2f);
         item.e_ItemType = E_itemType.e_right;
         item.m_slfeSpriteRenderer = item.GetComponent<SpriteRenderer>();
         item.m_pansentGameCtrl = mover;

@@ -17,18 +17,15 @@ namespace UnityEngine
         public static float timeScale = 1f;
         public static float deltaTime { get { return frameLength * timeScale; } }
         public static float time { get; private set; }
-        public static int frameCount { get; private set; }
 
         internal static void Step()
         {
-            frameCount++;
             time += deltaTime;
         }
 
         internal static void Reset()
         {
             time = 0;
-            frameCount = 0;
             timeScale = 1f;
         }
     }
