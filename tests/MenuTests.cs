@@ -86,9 +86,9 @@ public class MenuTests
         Game.Start();
         Game.Run("tap themes", "wait 0.1");
         Assert.Equal("0 / 90", Game.Find<Text>("all_stars").text);
-        GameObject fruit = Game.Find("cell_2");
-        Assert.Equal("Fruit Kingdom", fruit.transform.Find<Text>("name").text);
-        Assert.True(fruit.transform.GetChild(fruit.transform.childCount - 2).gameObject.activeSelf);
+        UI_Theme_Item fruit = Game.Find<UI_Theme_Item>("cell_2");
+        Assert.Equal("Fruit Kingdom", fruit.m_theme_levelText.text);
+        Assert.True(fruit.m_theme_bg_hui.activeSelf);
 
         Game.Run("tap cell_2", "wait 0.1");
         Assert.Equal("theme_item", fruit.GetComponent<Animator>().state);
@@ -193,9 +193,4 @@ public class MenuTests
         Game.Run("wait 3");
         Assert.Equal(new Vector3(2, -3, 0), ball.position);
     }
-}
-
-static class TransformFind
-{
-    public static T Find<T>(this Transform t, string name) { return t.GetComponentsInChildren<Transform>().First(c => c.name == name).GetComponent<T>(); }
 }
