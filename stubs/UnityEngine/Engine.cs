@@ -58,7 +58,7 @@ namespace UnityEngine
         public static void LoadScene()
         {
             Loaded = true;
-            foreach (GameObject root in Roots().ToList()) Activate(root);
+            foreach (GameObject root in Roots()) Activate(root);
         }
 
         /// <summary>One frame of 1/60 s: Start, Update, coroutines, invokes, trigger enters, then destroys.</summary>
@@ -66,7 +66,7 @@ namespace UnityEngine
         {
             Time.Step();
             Input.BeginFrame();
-            List<Behaviour> behaviours = ActiveObjects().SelectMany(go => go.m_components.OfType<Behaviour>()).ToList();
+            List<Behaviour> behaviours = ActiveBehaviours();
             foreach (Behaviour b in behaviours)
             {
                 if (b.m_live && !b.m_started)
@@ -95,7 +95,7 @@ namespace UnityEngine
         /// <summary>OnApplicationPause(paused) on every live behaviour.</summary>
         public static void ApplicationPause(bool paused)
         {
-            foreach (Behaviour b in ActiveObjects().SelectMany(go => go.m_components.OfType<Behaviour>()).ToList())
+            foreach (Behaviour b in ActiveBehaviours())
             {
                 if (b.m_live) Send(b, "OnApplicationPause", paused);
             }
@@ -146,9 +146,14 @@ namespace UnityEngine
 
         internal static void Register(GameObject go) { s_objects.Add(go); }
 
-        static IEnumerable<GameObject> Roots()
+        static List<GameObject> Roots()
         {
             return s_objects.Where(go => go.transform.m_parent is null && go.inScene).ToList();
+        }
+
+        static List<Behaviour> ActiveBehaviours()
+        {
+            return ActiveObjects().SelectMany(go => go.m_components.OfType<Behaviour>()).ToList();
         }
 
         /// <summary>Every active scene object, in hierarchy order.</summary>
