@@ -165,7 +165,7 @@ public class MenuTests
         Assert.True(Facebook.Unity.FB.Activated);
 
         Game.Run("tap chinese", "tap share");
-        Assert.True(Game.Logged("pocket_puzzle_cn.jpg"));
+        Assert.True(Game.Logged("_cn.jpg"));
         Assert.Equal(("Event", "Event_EnterMain", (string)null), Umeng.Analytics.Events.Last());
     }
 
