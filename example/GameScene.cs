@@ -290,16 +290,20 @@ public static class GameScene
     /// <summary>Press at the start, move over several frames, release at the end.</summary>
     public static void Drag(Vector3 from, Vector3 to)
     {
-        const int steps = 12;
-        Input.SetMouse(true, from);
+        Hold(from, to);
+        Input.SetMouse(false, to);
         Engine.Frame();
-        for (int i = 1; i <= steps; i++)
+    }
+
+    /// <summary>Press at the start and move over several frames, without releasing.</summary>
+    public static void Hold(Vector3 from, Vector3 to)
+    {
+        const int steps = 12;
+        for (int i = 0; i <= steps; i++)
         {
             Input.SetMouse(true, Vector3.Lerp(from, to, i / (float)steps));
             Engine.Frame();
         }
-        Input.SetMouse(false, to);
-        Engine.Frame();
     }
 
     static GameObject Asset(GameObject go) { return Engine.MarkAsset(go); }

@@ -9,16 +9,6 @@ public class PlayTests
 
     static bool Playing(string name) { return Engine.ActiveObjects().Any(go => go.name == "Audio/" + name && go.GetComponent<AudioSource>().isPlaying); }
 
-    /// <summary>Presses on a piece and moves the mouse in steps, without releasing.</summary>
-    static void Hold(Vector3 from, Vector3 to)
-    {
-        for (int i = 0; i <= 12; i++)
-        {
-            Input.SetMouse(true, Vector3.Lerp(from, to, i / 12f));
-            Engine.Frame();
-        }
-    }
-
     [Fact]
     public void ALevelPlaysFromPicturesToResults()
     {
@@ -33,7 +23,7 @@ public class PlayTests
         Game.Run("wait 4.5");
         Assert.Equal("tishi", UI_ControllerGame.Instence.m_hintAnimator.state);
 
-        Hold(home, new Vector3(-6, home.y));
+        GameScene.Hold(home, new Vector3(-6, home.y));
         Assert.Equal(-3f, picture.transform.position.x, 3);
         Input.SetMouse(false, new Vector3(-6, home.y));
         Engine.Frame();
