@@ -110,6 +110,7 @@ public sealed class AudioManager : Singleton<AudioManager>
         if (mBgmSource != null)
         {
             ObjectPoolManager.Instance.GetPool(mBgmSource.gameObject.name).Unspawn(mBgmSource.gameObject);
+            mBgmSource = null;
         }
     }
 

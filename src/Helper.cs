@@ -349,12 +349,11 @@ public static class Helper
     /// <param name="jd">Jd.</param>
     public static Color GetColorByJson(JsonData jd)
     {
-        // Channels are divided by 255, so stored values are expected in 0–255. For example, 255
-        // becomes 1.0 and 128 becomes about 0.502.
-        float r = GetFloatByJson(jd[0]["r"]) / 255.0f;
-        float g = GetFloatByJson(jd[0]["g"]) / 255.0f;
-        float b = GetFloatByJson(jd[0]["b"]) / 255.0f;
-        float a = GetFloatByJson(jd[0]["a"]) / 255.0f;
+        // Channels are read as the 0–1 floats that the Color writer stores.
+        float r = GetFloatByJson(jd[0]["r"]);
+        float g = GetFloatByJson(jd[0]["g"]);
+        float b = GetFloatByJson(jd[0]["b"]);
+        float a = GetFloatByJson(jd[0]["a"]);
         Color value = new Color(r, g, b, a);
         return value;
     }

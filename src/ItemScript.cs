@@ -242,6 +242,7 @@ public class ItemScript : MonoBehaviour {
         // 1 after 2 s; 3–4 stay until replaced.
         if (m_index < 1)
         {
+            CancelInvoke("idel_default");
             InvokeRepeating("idel_default", 8.3f, 8.3f);
         }
         else if (m_index <= 2)

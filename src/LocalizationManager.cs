@@ -28,14 +28,17 @@ public class LocalizationManager : MonoBehaviour {
 		}
 		Instance = this;
 
-		//设置语言
-		if ( Application.systemLanguage == SystemLanguage.Chinese || Application.systemLanguage == SystemLanguage.ChineseSimplified )
+		//设置语言（首次启动跟随系统，之后用保存的设置）
+		if ( PlayerPrefs.GetString("LanguageSet" , "") == "" )
 		{
-			setLanguage( ELanguageType.e_cn );
-		}
-		else
-		{
-			setLanguage( ELanguageType.e_en );
+			if ( Application.systemLanguage == SystemLanguage.Chinese || Application.systemLanguage == SystemLanguage.ChineseSimplified )
+			{
+				setLanguage( ELanguageType.e_cn );
+			}
+			else
+			{
+				setLanguage( ELanguageType.e_en );
+			}
 		}
 
 		//本地

@@ -60,7 +60,7 @@ public class LoginOut : MonoBehaviour
 
         Debug.Log("分享+1");
         FB.ShareLink(
-	    new Uri("https://share.example/sharefb?des=" + "&title=" + Uri.EscapeDataString(title) + "&des=" + Uri.EscapeDataString(des) + "&downloadurl=" + Uri.EscapeDataString(downloadurl) + "&sitename=" + Uri.EscapeDataString(sitename) + "&imgurl=" + Uri.EscapeDataString(imgurl)),
+	    new Uri("https://share.example/sharefb?title=" + Uri.EscapeDataString(title) + "&des=" + Uri.EscapeDataString(des) + "&downloadurl=" + Uri.EscapeDataString(downloadurl) + "&sitename=" + Uri.EscapeDataString(sitename) + "&imgurl=" + Uri.EscapeDataString(imgurl)),
 	    "",
 	    "",
 	    null,

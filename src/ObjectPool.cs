@@ -56,9 +56,10 @@ public sealed class ObjectPool : XObject
         else
         {
            
-            // When the stack is empty a new instance is created. The active flag is not applied to
-            // it; it keeps the prefab's active state.
-            return MonoBehaviour.Instantiate(mPrefab);
+            // When the stack is empty a new instance is created and given the requested active state.
+            GameObject go = MonoBehaviour.Instantiate(mPrefab);
+            go.SetActive(active);
+            return go;
         }
     }
     /// <summary>
@@ -85,7 +86,9 @@ public sealed class ObjectPool : XObject
         else
         {
             
-            return MonoBehaviour.Instantiate(mPrefab, pos, qat) as GameObject;
+            GameObject go = MonoBehaviour.Instantiate(mPrefab, pos, qat) as GameObject;
+            go.SetActive(active);
+            return go;
         }
     }
     /// <summary>

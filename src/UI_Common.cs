@@ -340,8 +340,10 @@ public class UI_Common : MonoBehaviour
             m_musicOpenBtn[i].gameObject.SetActive(true);
         }
         PlayerAccountDB.SetSettingMusic(0);
-        // Unlike the click sound above, this call has no null check on VoiceContorller.Instence.
-        VoiceContorller.Instence.setBgAudio();
+        if (VoiceContorller.Instence != null)
+        {
+            VoiceContorller.Instence.setBgAudio();
+        }
     }
 
     void ClickMusicOpen()
@@ -356,7 +358,10 @@ public class UI_Common : MonoBehaviour
             m_musicOpenBtn[i].gameObject.SetActive(false);
         }
         PlayerAccountDB.SetSettingMusic(1);
-        VoiceContorller.Instence.setBgAudio();
+        if (VoiceContorller.Instence != null)
+        {
+            VoiceContorller.Instence.setBgAudio();
+        }
     }
 
     void ClickClipClose()
@@ -371,7 +376,10 @@ public class UI_Common : MonoBehaviour
             m_clipCloseBtn[i].gameObject.SetActive(false);
         }
         PlayerAccountDB.SetSettingSound(0);
-        VoiceContorller.Instence.setSound();
+        if (VoiceContorller.Instence != null)
+        {
+            VoiceContorller.Instence.setSound();
+        }
     }
 
     void ClickClipOpen()
@@ -386,7 +394,10 @@ public class UI_Common : MonoBehaviour
             m_clipCloseBtn[i].gameObject.SetActive(true);
         }
         PlayerAccountDB.SetSettingSound(1);
-        VoiceContorller.Instence.setSound();
+        if (VoiceContorller.Instence != null)
+        {
+            VoiceContorller.Instence.setSound();
+        }
     }
 
     void ClickGoMainBtn()

@@ -370,11 +370,12 @@ public class UI_ControllerGame : MonoBehaviour
     void click_lookadToHintBtn()
     {
         JALMEDEX.DotConfig.DotMultipleEvents(JALMEDEX.DotEventType.e_event_clickAds);
-        // The timer stays paused for every ad result except complete, which resumes it through
-        // getReminder.
+        // The timer is paused while the ad plays and resumes whatever the result; only complete
+        // gives the hint, through getReminder.
         att_isStartPlayGame = false;
         AdLauncher.Instence.playAdsCanNotStop((EAdFinishState state) => 
         {
+            att_isStartPlayGame = true;
             switch (state)
             {
                 case EAdFinishState.e_notnetwork:

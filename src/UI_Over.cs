@@ -152,8 +152,10 @@ public class UI_Over : MonoBehaviour
             m_nextLevelObj.SetActive(false);
         m_overStarCountText.text = m_ui_common.LoadCurrentLevelStar() + "/45";
         CurrentScore = currentScore;
-        // Lights one star every 0.2 s after 1.3 s. count_tx goes back to 0 when done, ready for
-        // the next result.
+        // Lights one star every 0.2 s after 1.3 s, from zero: an earlier result's animation is
+        // stopped first.
+        count_tx = 0;
+        CancelInvoke("ShowGetCoinTX");
         InvokeRepeating("ShowGetCoinTX", 1.3f, 0.2f);    
     }
     void ShowGetCoinTX()

@@ -78,11 +78,12 @@ public class DataTests
         writer.WriteObjectStart();
         Helper.WriterJsonValue(ref writer, "p", new Vector3(1, 2.5f, -3));
         Helper.WriterJsonValue(ref writer, "n", (string)null);
+        Helper.WriterJsonValue(ref writer, "c", new Color(1, 0.5f, 0, 1));
         writer.WriteObjectEnd();
         JsonData read = JsonMapper.ToObject(writer.ToString());
         Assert.Equal(new Vector3(1, 2.5f, -3), Helper.GetVector3ByJson(read["p"]));
         Assert.Null(Helper.GetStringByJson(read["n"]));
-        Assert.Equal(new Color(1, 0.5f, 0, 1), Helper.GetColorByJson(JsonMapper.ToObject(@"[{""r"": 255, ""g"": 127.5, ""b"": 0, ""a"": 255}]")));
+        Assert.Equal(new Color(1, 0.5f, 0, 1), Helper.GetColorByJson(read["c"]));
 
         int[] numbers = { 5, 1, 4, 1, 3 };
         Helper.Quicksort(numbers, 0, numbers.Length - 1);
@@ -125,6 +126,7 @@ public class DataTests
         Assert.False(first.activeSelf);
         Assert.Same(first, pool.Spawn(false));
         pool.Unspawn(first);
+        Assert.False(new ObjectPool("Audio/wrong", 0).Spawn(false).activeSelf);
 
         ObjectPoolManager.Instance.Destroy();
         pool.Dispose();

@@ -28,6 +28,9 @@ public class MenuTests
         Game.Run("tap english");
         Assert.Equal("Play", Game.Find<Text>("play_text").text);
         Assert.Equal("title_en", Game.Find<Image>("title").overrideSprite.name);
+
+        Game.Start("zh-CN", keepPrefs: true);
+        Assert.Equal("Play", Game.Find<Text>("play_text").text);
     }
 
     [Fact]
@@ -78,6 +81,10 @@ public class MenuTests
         Game.Run("key F7");
         Assert.Equal(1, PlayerPrefs.GetInt("SettingMusic", 1));
         Assert.Equal(-1, PlayerPrefs.GetInt("Event_LaunchGame", -1));
+
+        VoiceContorller.Instence = null;
+        Game.Run("tap music_off");
+        Assert.Equal(0, PlayerPrefs.GetInt("SettingMusic", 1));
     }
 
     [Fact]

@@ -186,7 +186,7 @@ public class PlayTests
         Game.Run("offline", "wait 2.5", "tap hint");
         Assert.True(Game.Logged("没有网络"));
         Assert.False(Game.Level.m_isSlowMoveSpeed);
-        Assert.False(UI_ControllerGame.Instence.att_isStartPlayGame);
+        Assert.True(UI_ControllerGame.Instence.att_isStartPlayGame);
     }
 
     [Fact]
