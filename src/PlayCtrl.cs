@@ -254,6 +254,9 @@ public class PlayCtrl : MonoBehaviour
                     // can still be reached.
                     m_currentDrag.setAllChildOrderToDown();
                     m_currentDrag = null;
+                    // The match ends the drag (its release is not seen while the finish is
+                    // pending), so the idle timer may run again.
+                    m_isNotContro = true;
 
                     // This is always true, so Update returns after a match and skips the release
                     // and idle-timer steps for that frame.
@@ -388,10 +391,8 @@ public class PlayCtrl : MonoBehaviour
     /// <param name="addmoveV3">每次移动的 幅度</param>
     private void CastBoundray(Vector3 addmoveV3)
     {
-        // The right edge uses a signed distance, so a centre beyond the edge is also pulled back.
-        // The other edges use an absolute distance and act only while the centre is within half
-        // the sprite's size of them. Example: extents.x 0.5, right edge at 3, centre at 2.8 moves
-        // to 2.5.
+        // Each edge uses a signed distance, so a centre beyond the edge is also pulled back.
+        // Example: extents.x 0.5, right edge at 3, centre at 2.8 moves to 2.5.
         float tmpDist_01 = uI_Manage.m_rightTran.position.x - m_currentDrag.transform.position.x;
         if (tmpDist_01 < m_currentDrag.m_slfeSpriteRenderer.bounds.extents.x)
         {
@@ -402,21 +403,21 @@ public class PlayCtrl : MonoBehaviour
             // The else branch means at most one horizontal edge and one vertical edge are applied
             // per call.
             float tmpDist_02 = uI_Manage.m_leftTran.position.x - m_currentDrag.transform.position.x;
-            if (Mathf.Abs(tmpDist_02) < m_currentDrag.m_slfeSpriteRenderer.bounds.extents.x)
+            if (tmpDist_02 > -m_currentDrag.m_slfeSpriteRenderer.bounds.extents.x)
             {
                 m_currentDrag.transform.position = new Vector3(uI_Manage.m_leftTran.position.x + m_currentDrag.m_slfeSpriteRenderer.bounds.extents.x, m_currentDrag.transform.position.y, 0);
             }
         }
 
         float tmpDist_03 = uI_Manage.m_topTran.position.y - m_currentDrag.transform.position.y;
-        if (Mathf.Abs(tmpDist_03) < m_currentDrag.m_slfeSpriteRenderer.bounds.extents.y)
+        if (tmpDist_03 < m_currentDrag.m_slfeSpriteRenderer.bounds.extents.y)
         {
             m_currentDrag.transform.position = new Vector3(m_currentDrag.transform.position.x, uI_Manage.m_topTran.position.y - m_currentDrag.m_slfeSpriteRenderer.bounds.extents.y, 0);
         }
         else
         {
             float tmpDist_04 = uI_Manage.m_bottomTran.position.y - m_currentDrag.transform.position.y;
-            if (Mathf.Abs(tmpDist_04) < m_currentDrag.m_slfeSpriteRenderer.bounds.extents.y)
+            if (tmpDist_04 > -m_currentDrag.m_slfeSpriteRenderer.bounds.extents.y)
             {
                 m_currentDrag.transform.position = new Vector3(m_currentDrag.transform.position.x, uI_Manage.m_bottomTran.position.y + m_currentDrag.m_slfeSpriteRenderer.bounds.extents.y, 0);
             }
@@ -514,6 +515,9 @@ public class PlayCtrl : MonoBehaviour
         {
             return;
         }
+        // Collected afresh each call, so an outline freed earlier (and maybe reused) is not freed
+        // again.
+        currentSceneUselessSketchItemList.Clear();
         for (int i = 0; i < m_targetItemList.Count; i++)
         {
             // Targets whose sprite id is above 15 are collected as extra outlines.
@@ -557,7 +561,7 @@ public class PlayCtrl : MonoBehaviour
         int tmpSketchNum = tmpIdList.Count;
         while (tmpSketchIdList.Count < tmpSketchNum)
         {
-            int tmpIndex = UnityEngine.Random.Range(0, tmpIdList.Count - 1);
+            int tmpIndex = UnityEngine.Random.Range(0, tmpIdList.Count);
             if (!tmpSketchIdList.Contains(tmpIdList[tmpIndex]))
             {
                 tmpSketchIdList.Add(tmpIdList[tmpIndex]);
@@ -599,10 +603,13 @@ public class PlayCtrl : MonoBehaviour
         m_showderSpriteLists = UI_Common.Instence.m_shaderSpriteLists;
 
         m_currentFinishNum = 0;
+        wrongNum = 0;
         m_currentLevelNeedFinishNum = m_level_DataPro.att_picture_FinishNum;
+        // A new level starts from its own ids only.
+        m_currentLevelPictureIdList.Clear();
+        m_currentLevelSketchIdList.Clear();
         for (int i = 0; i < m_level_DataPro.att_picture_IdList.Count; i++)
         {
-            // Ids are appended to whatever the lists already hold.
             m_currentLevelPictureIdList.Add(m_level_DataPro.att_picture_IdList[i]);
         }
         for (int i = 0; i < m_level_DataPro.att_sketch_IdList.Count; i++)

@@ -104,7 +104,8 @@ public class playCtrlMove : MonoBehaviour {
             m_rightItemPansent.localPosition -= Vector3.up * Time.deltaTime * m_currentMoveSpeed;
         }
 
-        if (Input.GetMouseButtonDown(0))
+        // No picture is picked up while a match waits for dragToTrue, which reads the stored pair.
+        if (Input.GetMouseButtonDown(0) && m_currentDragFinish == null)
         {
             // A zero direction makes this a point test under the cursor. The mask 1 << 10 means
             // only colliders on layer 10 can be picked up.
@@ -167,8 +168,8 @@ public class playCtrlMove : MonoBehaviour {
                     m_currentDrag.e_ItemState = E_itemState.e_finish;
                     setItemStop();
                     // These are kept in fields because m_currentDrag is cleared below and
-                    // dragToTrue runs 1.5 s later by name. Renaming dragToTrue breaks the Invoke
-                    // without a compile error.
+                    // dragToTrue runs 1.5 s later by name; until then no new picture is picked up.
+                    // Renaming dragToTrue breaks the Invoke without a compile error.
                     m_currentDragFinish = m_currentDrag;
                     m_currentDrag.creatCurrentEmoji(4, 0);
                     Invoke("dragToTrue", 1.5f);
@@ -246,6 +247,7 @@ public class playCtrlMove : MonoBehaviour {
     {
         destoryItem(m_currentDragFinish.m_spriteId, m_currentDragTarget);
         m_currentDragFinish.gameObject.SetActive(false);
+        m_currentDragFinish = null;
         if (m_currentFinishNum >= m_currentLevelNeedFinishNum)
         {
 
@@ -276,7 +278,7 @@ public class playCtrlMove : MonoBehaviour {
         {
             //判定左边界
             float xoffset = UI_C.m_leftTran.position.x - m_currentDrag.transform.position.x;
-            if (Mathf.Abs(xoffset) < m_currentDrag.m_slfeSpriteRenderer.bounds.extents.x)
+            if (xoffset > -m_currentDrag.m_slfeSpriteRenderer.bounds.extents.x)
             {
                 m_currentDrag.transform.position = new Vector3(UI_C.m_leftTran.position.x + m_currentDrag.m_slfeSpriteRenderer.bounds.extents.x, m_currentDrag.transform.position.y, 0);
             }
@@ -284,14 +286,14 @@ public class playCtrlMove : MonoBehaviour {
 
         // Top and bottom work like right and left, using extents.y as the half-height.
         float offsety = UI_C.m_topTran.position.y - m_currentDrag.transform.position.y;
-        if (Mathf.Abs(offsety) < m_currentDrag.m_slfeSpriteRenderer.bounds.extents.y)
+        if (offsety < m_currentDrag.m_slfeSpriteRenderer.bounds.extents.y)
         {
             m_currentDrag.transform.position = new Vector3(m_currentDrag.transform.position.x, UI_C.m_topTran.position.y - m_currentDrag.m_slfeSpriteRenderer.bounds.extents.y, 0);
         }
         else
         {
             float xoffset = UI_C.m_bottomTran.position.y - m_currentDrag.transform.position.y;
-            if (Mathf.Abs(xoffset) < m_currentDrag.m_slfeSpriteRenderer.bounds.extents.y)
+            if (xoffset > -m_currentDrag.m_slfeSpriteRenderer.bounds.extents.y)
             {
                 m_currentDrag.transform.position = new Vector3(m_currentDrag.transform.position.x, UI_C.m_bottomTran.position.y + m_currentDrag.m_slfeSpriteRenderer.bounds.extents.y, 0);
             }
@@ -461,10 +463,12 @@ public class playCtrlMove : MonoBehaviour {
         m_showderSpriteLists = UI_Common.Instence.m_shaderSpriteLists;
 
         m_currentFinishNum = 0;
+        wrongNum = 0;
         m_currentLevelNeedFinishNum = m_level_DataPro.att_picture_FinishNum;
 
         // Copied item by item because CreatSkelechAndColor_Start removes ids from this list. The
         // sketch list below is only read, so it is shared.
+        m_currentLevelPictureIdList.Clear();
         for (int i = 0; i < m_level_DataPro.att_picture_IdList.Count; i++)
         {
             m_currentLevelPictureIdList.Add(m_level_DataPro.att_picture_IdList[i]);
@@ -611,9 +615,15 @@ public class playCtrlMove : MonoBehaviour {
         }
 
         Debug.Log("新建一个");
-        int c = UnityEngine.Random.Range(1, targetWrongSketchList.Count);
-        targetWrongSketchList[c].gameObject.SetActive(true);
-        targetWrongSketchList[c].init(m_skelechSpriteLists[spriteId], m_colorSpriteLists[spriteId], spriteId, false, new List<int>(), null);
+        // With no picture on screen, or no other outline to turn, only the slowdown applies.
+        if (spriteId >= 0 && targetWrongSketchList.Count > 0)
+        {
+            int c = UnityEngine.Random.Range(0, targetWrongSketchList.Count);
+            m_sceneHaveSketchIdList.Remove(targetWrongSketchList[c].m_spriteId);
+            m_sceneHaveSketchIdList.Add(spriteId);
+            targetWrongSketchList[c].gameObject.SetActive(true);
+            targetWrongSketchList[c].init(m_skelechSpriteLists[spriteId], m_colorSpriteLists[spriteId], spriteId, false, new List<int>(), null);
+        }
 
         Invoke("setHintSlowSpeed", 3f);
     }

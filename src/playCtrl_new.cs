@@ -52,7 +52,8 @@ public class playCtrl_new : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (Input.GetMouseButtonDown(0))
+        // No piece is picked up while a match waits for dragToTrue, which reads the stored pair.
+        if (Input.GetMouseButtonDown(0) && m_currentDragFinish == null)
         {
             // Only colliders on layer 10 can be picked up. A zero direction makes this a point
             // test under the cursor, so the distance has no effect.
@@ -183,6 +184,7 @@ public class playCtrl_new : MonoBehaviour
         // happened.
         m_currentDragFinish.gameObject.SetActive(false);
         m_currentDragTarget.gameObject.SetActive(false);
+        m_currentDragFinish = null;
 
         // The level ends once the finish count reaches the level goal. Otherwise new pieces are
         // spawned.
@@ -216,21 +218,21 @@ public class playCtrl_new : MonoBehaviour
         else
         {
             float leftdis = m_ui_controlGame.m_leftTran.position.x - m_currentDrag.transform.position.x;
-            if (Mathf.Abs(leftdis) < m_currentDrag.m_slfeSpriteRenderer.bounds.extents.x)
+            if (leftdis > -m_currentDrag.m_slfeSpriteRenderer.bounds.extents.x)
             {
                 m_currentDrag.transform.position = new Vector3(m_ui_controlGame.m_leftTran.position.x + m_currentDrag.m_slfeSpriteRenderer.bounds.extents.x, m_currentDrag.transform.position.y, 0);
             }
         }
 
         float ydis = m_ui_controlGame.m_topTran.position.y - m_currentDrag.transform.position.y;
-        if (Mathf.Abs(ydis) < m_currentDrag.m_slfeSpriteRenderer.bounds.extents.y)
+        if (ydis < m_currentDrag.m_slfeSpriteRenderer.bounds.extents.y)
         {
             m_currentDrag.transform.position = new Vector3(m_currentDrag.transform.position.x, m_ui_controlGame.m_topTran.position.y - m_currentDrag.m_slfeSpriteRenderer.bounds.extents.y, 0);
         }
         else
         {
             float botdis = m_ui_controlGame.m_bottomTran.position.y - m_currentDrag.transform.position.y;
-            if (Mathf.Abs(botdis) < m_currentDrag.m_slfeSpriteRenderer.bounds.extents.y)
+            if (botdis > -m_currentDrag.m_slfeSpriteRenderer.bounds.extents.y)
             {
                 m_currentDrag.transform.position = new Vector3(m_currentDrag.transform.position.x, m_ui_controlGame.m_bottomTran.position.y + m_currentDrag.m_slfeSpriteRenderer.bounds.extents.y, 0);
             }
@@ -348,7 +350,9 @@ public class playCtrl_new : MonoBehaviour
         m_skelechSpriteLists = UI_Common.Instence.m_skelechSpriteLists;
         m_showderSpriteLists = UI_Common.Instence.m_shaderSpriteLists;
         m_currentFinishNum = 0;
+        wrongNum = 0;
         m_currentLevelNeedFinishNum = m_level_DataPro.att_picture_FinishNum;
+        m_currentLevelPictureIdList.Clear();
         for (int i = 0; i < m_level_DataPro.att_picture_IdList.Count; i++)
         {
             m_currentLevelPictureIdList.Add(m_level_DataPro.att_picture_IdList[i]);

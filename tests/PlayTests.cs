@@ -38,6 +38,9 @@ public class PlayTests
         Game.Run("wait 0.4");
         Assert.True(UI_ControllerGame.Instence.m_timerSlider.fillAmount > fill);
         Game.Run("wait 0.6");
+        UI_ControllerGame.Instence.m_hintAnimator.Play("idle");
+        Game.Run("wait 4");
+        Assert.Equal("tishi", UI_ControllerGame.Instence.m_hintAnimator.state);
 
         Game.Match();
         Game.Match();
@@ -125,6 +128,19 @@ public class PlayTests
         Assert.Equal(3, Game.Level.m_pictureItemList.Count(p => p.gameObject.activeSelf));
         Game.Match();
         Game.Match();
+        Game.Match();
+        Game.Match();
+        Assert.NotNull(Game.Find("over"));
+
+        Game.Start();
+        Level_DataPro row = PropertyManager.Instance.getLevelDataPros("Animal4");
+        row.att_picture_IdList.Remove(16);
+        row.att_picture_IdList.Add(2);
+        row.att_sketch_IdList.Clear();
+        row.att_sketch_IdList.AddRange(new[] { 7, 17, 5, 18, 3, 9, 2, 11, 12 });
+        Game.OpenLevel(1, 4);
+        for (int i = 0; i < 3; i++) Game.Match();
+        Assert.Equal(4, Game.Level.m_targetItemList.Count);
         Game.Match();
         Game.Match();
         Assert.NotNull(Game.Find("over"));
