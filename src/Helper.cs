@@ -138,8 +138,8 @@ public static class Helper
         }
         // Fractions are truncated. For example, 3725.5 s gives h = 1, m = 2, s = 5, shown as
         // "01:02:05". Above 99 hours the hour field grows past two digits.
-        int h = (int)((float)time/3600);
-        int m = (int)((float)(time-h*3600)/60);
+        int h = (int)(time/3600);
+        int m = (int)((time-h*3600)/60);
         int s = (int)(time%60);
         string strh = h.ToString();
         string strm = m.ToString();
@@ -354,8 +354,7 @@ public static class Helper
         float g = GetFloatByJson(jd[0]["g"]);
         float b = GetFloatByJson(jd[0]["b"]);
         float a = GetFloatByJson(jd[0]["a"]);
-        Color value = new Color(r, g, b, a);
-        return value;
+        return new Color(r, g, b, a);
     }
     /// <summary>
     /// 从LitJson.JsonData读取string类型

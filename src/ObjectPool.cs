@@ -33,7 +33,7 @@ public sealed class ObjectPool : XObject
         // are returned through Unspawn.
         for (int i = 0; i < capacity; ++i)
         {
-            GameObject go = MonoBehaviour.Instantiate(prefab) as GameObject;
+            GameObject go = MonoBehaviour.Instantiate(prefab);
             go.SetActive(false);
             mPool.Push(go);
         }
@@ -86,7 +86,7 @@ public sealed class ObjectPool : XObject
         else
         {
             
-            GameObject go = MonoBehaviour.Instantiate(mPrefab, pos, qat) as GameObject;
+            GameObject go = MonoBehaviour.Instantiate(mPrefab, pos, qat);
             go.SetActive(active);
             return go;
         }

@@ -478,9 +478,8 @@ public class PlayCtrl : MonoBehaviour
         {
             return;
         }
-        int tmpSpriteId = 0;
         // Same 1-based to 0-based shift as for pictures.
-        tmpSpriteId = m_currentLevelSketchIdList[0] - 1;
+        int tmpSpriteId = m_currentLevelSketchIdList[0] - 1;
         m_currentLevelSketchIdList.Remove(m_currentLevelSketchIdList[0]);
 
         /****随机一个位置 完成 轮廓图 实例化*******************/
@@ -617,7 +616,7 @@ public class PlayCtrl : MonoBehaviour
             m_currentLevelSketchIdList.Add(m_level_DataPro.att_sketch_IdList[i]);
         }
 
-        m_moveSpeed = (float)m_level_DataPro.att_moveSpeed;
+        m_moveSpeed = m_level_DataPro.att_moveSpeed;
 
         // Shared by reference with the level data, so any change made through one side shows up on
         // the other.

@@ -18,15 +18,12 @@ public sealed class ResourceManager : Singleton<ResourceManager>, IResourceManag
     IResourceManager ResInstance { get { return ResourceManagerMaker.Instance; } }
     public UnityEngine.Object LoadGameObject(string name)
     {
-        UnityEngine.Object ret = ResInstance.LoadAsset(name, typeof(GameObject));
-        return ret;
+        return ResInstance.LoadAsset(name, typeof(GameObject));
     }
 
     public UnityEngine.Object LoadObject(string name, Type type)
     {
-        UnityEngine.Object ret = ResInstance.LoadAsset(name, type);
-
-        return ret;
+        return ResInstance.LoadAsset(name, type);
     }
 
     /// <summary>
@@ -70,23 +67,17 @@ public sealed class ResourceManager : Singleton<ResourceManager>, IResourceManag
     #region IResourceManager接口实现
     public IProgress PrepareSystem(Action finishCallback)
     {
-        IProgress ret = ResInstance.PrepareSystem(finishCallback);
-
-        return ret;
+        return ResInstance.PrepareSystem(finishCallback);
     }
 
     public T LoadAsset<T>(string assetPath) where T : UnityEngine.Object
     {
-        T ret = ResInstance.LoadAsset<T>(assetPath);
-
-        return ret;
+        return ResInstance.LoadAsset<T>(assetPath);
     }
 
     public UnityEngine.Object LoadAsset(string assetPath, Type type)
     {
-        UnityEngine.Object ret = ResInstance.LoadAsset(assetPath, type);
-
-        return ret;
+        return ResInstance.LoadAsset(assetPath, type);
     }
 
     public IEnumerator LoadAssetAsycn<T>(string assetPath, Action<T> callback) where T : UnityEngine.Object
