@@ -128,9 +128,9 @@ public class AdLauncher : MonoBehaviour {
   /// Instence, which Awake has already set.
   /// </summary>
   private void Start() {
-    AdStageU3D gameObj = new GameObject().AddComponent<AdStageU3D>();
+    AdStageU3D adStage = new GameObject().AddComponent<AdStageU3D>();
 
-    AdMng.Instence.appendAdInst(gameObj);
+    AdMng.Instence.appendAdInst(adStage);
 
     AdMng.Instence.startGetAd(EAdType.e_canStopAble, false, null, getAdFailFinallyCallback_canStop);
     AdMng.Instence.startGetAd(EAdType.e_canNotStopAble, false, null, getAdFailFinallyCallback_canNotStop);

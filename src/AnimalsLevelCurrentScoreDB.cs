@@ -51,16 +51,16 @@ public class AnimalsLevelCurrentScoreDB
     {
 
         Dictionary<int, int> currentDict = GetEmptyDict_1();
-        string totalLength = PlayerPrefs.GetString(AnimalLevelScoreKey);
-        if (string.IsNullOrEmpty(totalLength))
+        string starsText = PlayerPrefs.GetString(AnimalLevelScoreKey);
+        if (string.IsNullOrEmpty(starsText))
         {
 
             return currentDict;
         }
-        List<int> sascStarCount = new List<int>();
+        List<int> starCounts = new List<int>();
         // The trailing comma leaves an empty last entry, so the loop below stops one short: "3,0,"
         // gives 3 and 0.
-        string[] str = totalLength.Split(',');
+        string[] str = starsText.Split(',');
         if (str.Length > 0)
         {
             for (int i = 0; i < str.Length; i++)
@@ -70,12 +70,12 @@ public class AnimalsLevelCurrentScoreDB
                 // TryParse sets countStar to 0 on failure, so an unparseable entry counts as 0
                 // stars, not 3.
                 int.TryParse(s, out countStar);
-                sascStarCount.Add(countStar);
+                starCounts.Add(countStar);
             }
         }
-        for (int i = 0; i < sascStarCount.Count - 1; i++)
+        for (int i = 0; i < starCounts.Count - 1; i++)
         {
-            int c = sascStarCount[i];
+            int c = starCounts[i];
             // Only levels 1 to 40 are restored. The indexer adds a key if the stored string holds
             // more entries than there are levels.
             if (i < 40)

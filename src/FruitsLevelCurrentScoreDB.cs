@@ -51,16 +51,16 @@ public class FruitsLevelCurrentScoreDB
     {
 
         Dictionary<int, int> currentDict = GetEmptyDict_1();
-        string totalLength = PlayerPrefs.GetString(FruitLevelScoreKey);
-        if (string.IsNullOrEmpty(totalLength))
+        string starsText = PlayerPrefs.GetString(FruitLevelScoreKey);
+        if (string.IsNullOrEmpty(starsText))
         {
 
             return currentDict;
         }
-        List<int> sascStarCount = new List<int>();
+        List<int> starCounts = new List<int>();
         // The final comma yields an empty last entry, which the loop below skips by stopping at
         // Count - 1.
-        string[] str = totalLength.Split(',');
+        string[] str = starsText.Split(',');
         if (str.Length > 0)
         {
             for (int i = 0; i < str.Length; i++)
@@ -69,12 +69,12 @@ public class FruitsLevelCurrentScoreDB
                 int countStar = 3;
                 // On failure TryParse writes 0, so bad entries become 0 stars.
                 int.TryParse(s, out countStar);
-                sascStarCount.Add(countStar);
+                starCounts.Add(countStar);
             }
         }
-        for (int i = 0; i < sascStarCount.Count - 1; i++)
+        for (int i = 0; i < starCounts.Count - 1; i++)
         {
-            int c = sascStarCount[i];
+            int c = starCounts[i];
             // Only the first 40 entries map to levels 1 to 40. Keys above m_FruitMaxLevel are
             // added by the indexer.
             if (i < 40)

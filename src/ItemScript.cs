@@ -83,11 +83,11 @@ public class ItemScript : MonoBehaviour {
     /// <summary>
     /// 鱼块初始化
     /// </summary>
-    /// <param name="m_selfSprite">底图</param>
-    /// <param name="m_childSprite">图片</param>
+    /// <param name="selfSprite">底图</param>
+    /// <param name="childSprite">图片</param>
     /// <param name="spriteId">ID</param>
     /// <param name="isCenter">中间部分的鱼块出现的时候都要进行加载</param>
-    public void init(Sprite m_selfSprite, Sprite m_childSprite, int spriteId, bool isCenter,List<int> element_TypeList,PlayCtrl playCtrl=null)
+    public void init(Sprite selfSprite, Sprite childSprite, int spriteId, bool isCenter,List<int> element_TypeList,PlayCtrl playCtrl=null)
     {
         // A piece already marked full keeps its sprite and state; re-init is ignored until
         // something resets e_ItemState.
@@ -101,7 +101,7 @@ public class ItemScript : MonoBehaviour {
             m_slfeSpriteRenderer = GetComponent<SpriteRenderer>();
         }
 
-        m_slfeSpriteRenderer.sprite = m_selfSprite;
+        m_slfeSpriteRenderer.sprite = selfSprite;
         m_spriteId = spriteId;
         e_ItemState = E_itemState.e_unFinish;
         if (isCenter == true)
@@ -112,7 +112,7 @@ public class ItemScript : MonoBehaviour {
                 // at least one child carrying a SpriteRenderer.
                 m_childSpriteRenderer = transform.GetChild(0).GetComponent<SpriteRenderer>();
             }
-            m_childSpriteRenderer.sprite = m_childSprite;
+            m_childSpriteRenderer.sprite = childSprite;
             // The first showing keeps the scene position captured in Start; later showings snap
             // back to it, since the piece may have been moved away.
             if (m_showCount > 0)
@@ -182,15 +182,15 @@ public class ItemScript : MonoBehaviour {
    /// <summary>
    /// 动画播放
    /// </summary>
-   /// <param name="animator"></param>
-    public void playAnimator(string animator)
+   /// <param name="stateName"></param>
+    public void playAnimator(string stateName)
     {
         if (m_animator == null)
         {
             m_animator = GetComponent<Animator>();
         }
 
-        m_animator.Play(animator);
+        m_animator.Play(stateName);
     }
     /// <summary>
     /// 给下一轮的鱼块显示表情

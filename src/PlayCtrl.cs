@@ -593,8 +593,8 @@ public class PlayCtrl : MonoBehaviour
     /// <summary>
     /// 获取当前关卡的 关卡数据 和 图片id
     /// </summary>
-    /// <param name="m_level_DataPro">当前关卡 传入的数据</param>
-    public void loadCurrentLvelData(Level_DataPro m_level_DataPro)
+    /// <param name="levelDataPro">当前关卡 传入的数据</param>
+    public void loadCurrentLvelData(Level_DataPro levelDataPro)
     {
         // These assignments share the lists with UI_Common by reference rather than copying them.
         m_pictureSpriteLists = UI_Common.Instence.m_pictureSpriteLists;
@@ -603,25 +603,25 @@ public class PlayCtrl : MonoBehaviour
 
         m_currentFinishNum = 0;
         wrongNum = 0;
-        m_currentLevelNeedFinishNum = m_level_DataPro.att_picture_FinishNum;
+        m_currentLevelNeedFinishNum = levelDataPro.att_picture_FinishNum;
         // A new level starts from its own ids only.
         m_currentLevelPictureIdList.Clear();
         m_currentLevelSketchIdList.Clear();
-        for (int i = 0; i < m_level_DataPro.att_picture_IdList.Count; i++)
+        for (int i = 0; i < levelDataPro.att_picture_IdList.Count; i++)
         {
-            m_currentLevelPictureIdList.Add(m_level_DataPro.att_picture_IdList[i]);
+            m_currentLevelPictureIdList.Add(levelDataPro.att_picture_IdList[i]);
         }
-        for (int i = 0; i < m_level_DataPro.att_sketch_IdList.Count; i++)
+        for (int i = 0; i < levelDataPro.att_sketch_IdList.Count; i++)
         {
-            m_currentLevelSketchIdList.Add(m_level_DataPro.att_sketch_IdList[i]);
+            m_currentLevelSketchIdList.Add(levelDataPro.att_sketch_IdList[i]);
         }
 
-        m_moveSpeed = m_level_DataPro.att_moveSpeed;
+        m_moveSpeed = levelDataPro.att_moveSpeed;
 
         // Shared by reference with the level data, so any change made through one side shows up on
         // the other.
-        m_element_dataList = m_level_DataPro.att_element_DataList;
-        m_element_TypeList = m_level_DataPro.att_element_Type;
+        m_element_dataList = levelDataPro.att_element_DataList;
+        m_element_TypeList = levelDataPro.att_element_Type;
         // resetData must run first, because it sets the start counts and the free-slot lists that
         // CreatPicture and CreatSketch read.
         resetData();
@@ -725,33 +725,33 @@ public class PlayCtrl : MonoBehaviour
     }
 
     //是否在边界附近
-    private bool CastBoundrayToHint(ItemScript m_currentItem)
+    private bool CastBoundrayToHint(ItemScript item)
     {
         // Applies the same edge tests as CastBoundray, but reports the result instead of clamping.
         bool tmpIsMoveSlow = false;
-        float tmpDist_01 = uI_Manage.m_rightTran.position.x - m_currentItem.transform.position.x;
-        if (tmpDist_01 < m_currentItem.m_slfeSpriteRenderer.bounds.extents.x)
+        float tmpDist_01 = uI_Manage.m_rightTran.position.x - item.transform.position.x;
+        if (tmpDist_01 < item.m_slfeSpriteRenderer.bounds.extents.x)
         {
             tmpIsMoveSlow = true;
         }
         else
         {
-            float tmpDist_02 = uI_Manage.m_leftTran.position.x - m_currentItem.transform.position.x;
-            if (Mathf.Abs(tmpDist_02) < m_currentItem.m_slfeSpriteRenderer.bounds.extents.x)
+            float tmpDist_02 = uI_Manage.m_leftTran.position.x - item.transform.position.x;
+            if (Mathf.Abs(tmpDist_02) < item.m_slfeSpriteRenderer.bounds.extents.x)
             {
                 tmpIsMoveSlow = true;
             }
         }
 
-        float tmpDist_03 = uI_Manage.m_topTran.position.y - m_currentItem.transform.position.y;
-        if (Mathf.Abs(tmpDist_03) < m_currentItem.m_slfeSpriteRenderer.bounds.extents.y)
+        float tmpDist_03 = uI_Manage.m_topTran.position.y - item.transform.position.y;
+        if (Mathf.Abs(tmpDist_03) < item.m_slfeSpriteRenderer.bounds.extents.y)
         {
             tmpIsMoveSlow = true;
         }
         else
         {
-            float tmpDist_04 = uI_Manage.m_bottomTran.position.y - m_currentItem.transform.position.y;
-            if (Mathf.Abs(tmpDist_04) < m_currentItem.m_slfeSpriteRenderer.bounds.extents.y)
+            float tmpDist_04 = uI_Manage.m_bottomTran.position.y - item.transform.position.y;
+            if (Mathf.Abs(tmpDist_04) < item.m_slfeSpriteRenderer.bounds.extents.y)
             {
                 tmpIsMoveSlow = true;
             }

@@ -384,8 +384,8 @@ public class PlayerAccountDB
     {
         // Stored with DateTime.ToString, which uses the current culture; the read side parses with
         // Convert.ToDateTime, which also uses the current culture.
-        DateTime Date_now = System.DateTime.Now;
-        PlayerPrefs.SetString("Interstitial_AdsDate", Date_now.ToString());
+        DateTime now = System.DateTime.Now;
+        PlayerPrefs.SetString("Interstitial_AdsDate", now.ToString());
     }
 
     /// <summary>
@@ -407,9 +407,9 @@ public class PlayerAccountDB
         // If the device clock has been set back, this span is negative and the returned seconds
         // are below zero.
         TimeSpan ts = now- oldDate;
-        int Date_new = (int)ts.TotalSeconds;
-        Debug.Log(Date_new + "广告");
+        int seconds = (int)ts.TotalSeconds;
+        Debug.Log(seconds + "广告");
 
-        return Date_new;
+        return seconds;
     }
 }

@@ -27,16 +27,16 @@ public sealed class ResourceManager : Singleton<ResourceManager>, IResourceManag
     }
 
     /// <summary>
-    /// The text asset must exist; if it is missing, t is null and this throws. The reader decodes
+    /// The text asset must exist; if it is missing, textAsset is null and this throws. The reader decodes
     /// with Encoding.Default, and the caller owns it and should dispose it.
     /// </summary>
     public StreamReader LoadText(string name)
     {
-        TextAsset t = ResInstance.LoadAsset<TextAsset>(name);
+        TextAsset textAsset = ResInstance.LoadAsset<TextAsset>(name);
 
-        MemoryStream sw = new MemoryStream(t.bytes);
+        MemoryStream stream = new MemoryStream(textAsset.bytes);
 
-        return new StreamReader(sw, Encoding.Default);
+        return new StreamReader(stream, Encoding.Default);
     }
 
     public void UnloadAsset(string assetPath)

@@ -107,10 +107,10 @@ public class Teaching : MonoBehaviour
         Material mat;
         // The centre is found halfway between corners 0 and 3 on x and corners 0 and 1 on y, which
         // relies on GetWorldCorners order: bottom-left, top-left, top-right, bottom-right.
-        float d = corners[0].x + (corners[3].x - corners[0].x) / 2;
-        float d3 = corners[0].y + (corners[1].y - corners[0].y) / 2;
+        float centerX = corners[0].x + (corners[3].x - corners[0].x) / 2;
+        float centerY = corners[0].y + (corners[1].y - corners[0].y) / 2;
 
-        Vector3 pos = new Vector3(d, d3, 0);
+        Vector3 pos = new Vector3(centerX, centerY, 0);
         Vector2 outPoints = Vector2.zero;
         RectTransformUtility.ScreenPointToLocalPointInRectangle(canvas.transform as RectTransform, pos, canvas.GetComponent<Camera>(), out outPoints);
         pos = new Vector4(outPoints.x, outPoints.y, 0, 0);

@@ -119,11 +119,11 @@ public class UI_Common : MonoBehaviour
         m_height = m_canvasTrans.GetComponent<RectTransform>().rect.height / 2;
 
 
-        float t = m_mainPanel.rect.height;
-        Debug.Log(t);
+        float panelHeight = m_mainPanel.rect.height;
+        Debug.Log(panelHeight);
 
         // Example: panel height 1380 gives (1380 - 1280) / 2 = 50.
-        m_screenTo1280Dis = t - 1280;
+        m_screenTo1280Dis = panelHeight - 1280;
         m_screenTo1280Dis /= 2;
 
         Debug.Log("m_screenTo1280Dis" + m_screenTo1280Dis);
@@ -442,7 +442,7 @@ public class UI_Common : MonoBehaviour
 
     public void SetShowAllCoin()
     {
-        long value1 = PlayerAccountDB.GetAllCoin;
+        long allCoin = PlayerAccountDB.GetAllCoin;
     }
 
     /// <summary>

@@ -105,7 +105,7 @@ public class UI_ControllerGame : MonoBehaviour
         // in the third, 0 after. With 60 seconds the cuts fall at 15, 30 and 45.
         if (isStartPlayGame)
         {
-            float oa;
+            float fill;
             // The timer stops advancing at the full time, so the bar stays empty and the score
             // stays 0.
             if (m_timer < m_allTimeLong)
@@ -135,11 +135,11 @@ public class UI_ControllerGame : MonoBehaviour
                     m_timerSlider.color = m_ui_common.m_timerRed;
                 }
                 // Fraction of time left; at 20 of 60 seconds this is about 0.67.
-                oa = 1 - m_timer / m_allTimeLong;
+                fill = 1 - m_timer / m_allTimeLong;
             }
             else
             {
-                oa = 0;
+                fill = 0;
                 count = 0;
             }
 
@@ -153,12 +153,12 @@ public class UI_ControllerGame : MonoBehaviour
                 
             }
 
-            m_timerSlider.fillAmount = oa;
+            m_timerSlider.fillAmount = fill;
             // While a time bonus is pending, the background bar keeps the value set by
             // addTimerToSliderBg.
             if (!isAddTimer)
             {
-                m_timerSlider_bg.fillAmount = oa;
+                m_timerSlider_bg.fillAmount = fill;
             }
             castStar(count);
         }
@@ -210,8 +210,8 @@ public class UI_ControllerGame : MonoBehaviour
         {
             m_timer = 0;
         }
-        float oa = 1 - m_timer / m_allTimeLong;
-        m_timerSlider.fillAmount = oa;
+        float fill = 1 - m_timer / m_allTimeLong;
+        m_timerSlider.fillAmount = fill;
     }
 
     void addTimerToSliderBg()
@@ -219,9 +219,9 @@ public class UI_ControllerGame : MonoBehaviour
         isAddTimer = true;
         // Shows the bar's value after the bonus ahead of time, without clamping, so near the start
         // it can exceed 1.
-        var old = m_timer - m_allTimeLong * 0.1f;
-        var oa = 1 - old / m_allTimeLong;
-        m_timerSlider_bg.fillAmount = oa;
+        var bonusTimer = m_timer - m_allTimeLong * 0.1f;
+        var fill = 1 - bonusTimer / m_allTimeLong;
+        m_timerSlider_bg.fillAmount = fill;
     }
 
     /// <summary>
@@ -269,18 +269,18 @@ public class UI_ControllerGame : MonoBehaviour
         {
             LevelBestScoreDic = FruitsLevelCurrentScoreDB.Instance.GetDict();
             // Throws if the score table has no entry for this level id.
-            int coun = LevelBestScoreDic[currentLevelId];
+            int bestScore = LevelBestScoreDic[currentLevelId];
             // Only a strictly higher score is written; equal or lower results leave the stored
             // best alone.
-            if (coun < CurrentScore)
+            if (bestScore < CurrentScore)
             {
                 if (CurrentScore == 3)
                 {
                     m_uI_Over.m_zhangLable.SetActive(true);
                 }
-                CanGetCount = CurrentScore - coun;
-                coun = CurrentScore;
-                LevelBestScoreDic[currentLevelId] = coun;
+                CanGetCount = CurrentScore - bestScore;
+                bestScore = CurrentScore;
+                LevelBestScoreDic[currentLevelId] = bestScore;
                 FruitsLevelCurrentScoreDB.Instance.SaveStarCount(LevelBestScoreDic);
             }
 
@@ -299,16 +299,16 @@ public class UI_ControllerGame : MonoBehaviour
         else if (PlayerAccountDB.GetPlayGameType == 1)
         {
             LevelBestScoreDic = AnimalsLevelCurrentScoreDB.Instance.GetDict();
-            int coun = LevelBestScoreDic[currentLevelId];
-            if (coun < CurrentScore)
+            int bestScore = LevelBestScoreDic[currentLevelId];
+            if (bestScore < CurrentScore)
             {
                 if (CurrentScore == 3)
                 {
                     m_uI_Over.m_zhangLable.SetActive(true);
                 }
-                CanGetCount = CurrentScore - coun;
-                coun = CurrentScore;
-                LevelBestScoreDic[currentLevelId] = coun;
+                CanGetCount = CurrentScore - bestScore;
+                bestScore = CurrentScore;
+                LevelBestScoreDic[currentLevelId] = bestScore;
                 AnimalsLevelCurrentScoreDB.Instance.SaveStarCount(LevelBestScoreDic);
             }
 
@@ -442,12 +442,12 @@ public class UI_ControllerGame : MonoBehaviour
     /// <summary>
     /// 创建当前关卡
     /// </summary>
-    private void creatCurrentGameCtrlObj(Level_DataPro m_level_DataPro)
+    private void creatCurrentGameCtrlObj(Level_DataPro levelDataPro)
     {
         Destroy(m_currentGameCtrlObj);
         m_currentGameCtrlObj = Instantiate(m_gamectrlPrefab);
         m_currentGameCtrlObj.SetActive(true);
-        m_currentGameCtrlObj.GetComponent<PlayCtrl>().loadCurrentLvelData(m_level_DataPro);
+        m_currentGameCtrlObj.GetComponent<PlayCtrl>().loadCurrentLvelData(levelDataPro);
         m_currentGameCtrlObj.transform.position = Vector3.zero;
         m_currentGameCtrlObj.transform.localScale = Vector3.one;
     }

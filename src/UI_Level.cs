@@ -106,13 +106,13 @@ public class UI_Level : MonoBehaviour
     /// Caps the star count at 3. It throws KeyNotFoundException if the level has no entry in
     /// LevelCurrentScoreDic.
     /// </summary>
-    public int CurrentScore(int levevl)
+    public int CurrentScore(int level)
     {
         int value = 3;
-        if (LevelCurrentScoreDic[levevl] > value)
+        if (LevelCurrentScoreDic[level] > value)
             value = 3;
         else
-            value = LevelCurrentScoreDic[levevl];
+            value = LevelCurrentScoreDic[level];
         return value;
     }
     public void startGame()

@@ -17,7 +17,7 @@ public class UI_Level_Item : MonoBehaviour
 
     public List<Image> m_starImageList = new List<Image>();
 
-    UI_Level m_bo;
+    UI_Level m_ui_level;
     int m_unlockStarNum;
 
 
@@ -29,7 +29,7 @@ public class UI_Level_Item : MonoBehaviour
     {
         // The level is stored before startGame so the game reads the chosen level.
         PlayerAccountDB.SetCurrentLevel(m_id);
-        m_bo.startGame();
+        m_ui_level.startGame();
     }
     public void click_theme_unlockBtn()
     {
@@ -37,14 +37,14 @@ public class UI_Level_Item : MonoBehaviour
     }
 
 
-    public void SetLevelText(UI_Level pbo, int id)
+    public void SetLevelText(UI_Level uiLevel, int id)
     {
         m_id = id;
-        m_bo = pbo;
+        m_ui_level = uiLevel;
 
         m_levelText.text =m_id.ToString();
-        // m_bo is needed here, so SetLevelText must run before the On_* calls.
-        m_bgImage.sprite = m_bo.m_ui_common.m_theme_level_bgSprite;
+        // m_ui_level is needed here, so SetLevelText must run before the On_* calls.
+        m_bgImage.sprite = m_ui_level.m_ui_common.m_theme_level_bgSprite;
     }
     public void On_Passed(int score)
     {
@@ -53,28 +53,28 @@ public class UI_Level_Item : MonoBehaviour
         {
             if (i < score)
             {
-                m_starImageList[i].sprite = m_bo.m_starSprite;
+                m_starImageList[i].sprite = m_ui_level.m_starSprite;
             }
         }
         
         // Sprite lists are indexed from 0, so level id 1 uses element 0.
         if (score < 2)
-            m_iconImage.sprite = m_bo.m_ui_common.m_levelOneStarSpriteLists[m_id - 1];
+            m_iconImage.sprite = m_ui_level.m_ui_common.m_levelOneStarSpriteLists[m_id - 1];
         else if(score < 3)
-            m_iconImage.sprite = m_bo.m_ui_common.m_levelTwoStarSpriteLists[m_id - 1];
+            m_iconImage.sprite = m_ui_level.m_ui_common.m_levelTwoStarSpriteLists[m_id - 1];
         else
-            m_iconImage.sprite = m_bo.m_ui_common.m_levelThreeStarSpriteLists[m_id - 1];
+            m_iconImage.sprite = m_ui_level.m_ui_common.m_levelThreeStarSpriteLists[m_id - 1];
 
         m_levelUnlockBg.SetActive(false);
     }
     public void On_Open()
     {
         m_levelUnlockBg.SetActive(false);
-        m_iconImage.sprite = m_bo.m_ui_common.m_levelOneStarSpriteLists[m_id - 1];
+        m_iconImage.sprite = m_ui_level.m_ui_common.m_levelOneStarSpriteLists[m_id - 1];
     }
     public void On_Close()
     {
         m_levelUnlockBg.SetActive(true);
-        m_iconImage.sprite = m_bo.m_ui_common.m_levelOneStarSpriteLists[m_id - 1];
+        m_iconImage.sprite = m_ui_level.m_ui_common.m_levelOneStarSpriteLists[m_id - 1];
     }
 }

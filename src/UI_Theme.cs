@@ -89,14 +89,14 @@ public class UI_Theme : MonoBehaviour
     {
         // Called every frame by InvokeRepeating and scrolls 12 units per call until it reaches the
         // target, then stops.
-        float sender = m_contentTran.localPosition.y;
-        sender += 12f;
-        if (sender > parentPstTarget_y)
+        float contentY = m_contentTran.localPosition.y;
+        contentY += 12f;
+        if (contentY > parentPstTarget_y)
         {
-            sender = parentPstTarget_y;
+            contentY = parentPstTarget_y;
             CancelInvoke("setHereTablePst");
         }
-        m_contentTran.localPosition = new Vector3(0, sender, 0);
+        m_contentTran.localPosition = new Vector3(0, contentY, 0);
     }
     public void FillTheme()
     {

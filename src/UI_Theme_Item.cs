@@ -21,7 +21,7 @@ public class UI_Theme_Item : MonoBehaviour
     public Text m_currentThemeNeedStarText;
 
     public Button m_themeUnlockBtn;
-    UI_Theme m_bo;
+    UI_Theme m_ui_theme;
     Dictionary<int, int> m_LevelCurrentScoreDic;
     int m_unlockStarNum;
 
@@ -38,7 +38,7 @@ public class UI_Theme_Item : MonoBehaviour
         if (m_state == 1)
         {
             PlayerAccountDB.SetPlayGameType(m_id);
-            m_bo .showLevelPanel();
+            m_ui_theme .showLevelPanel();
         }
         else
         {
@@ -52,40 +52,40 @@ public class UI_Theme_Item : MonoBehaviour
     }
 
 
-    public void SetLevelText(UI_Theme pbo, int id)
+    public void SetLevelText(UI_Theme uiTheme, int id)
     {
         m_id = id;
-        m_bo = pbo;
+        m_ui_theme = uiTheme;
         m_unlockStarNum = 0;
         if(LocalizationManager.Instance.att_language==ELanguageType.e_cn)
-            m_bgImage.sprite = m_bo.m_themeImageSpriteList_ch[id-1];
+            m_bgImage.sprite = m_ui_theme.m_themeImageSpriteList_ch[id-1];
         else
-            m_bgImage.sprite = m_bo.m_themeImageSpriteList[id - 1];
-        string temp = "Fruit Kingdom";
+            m_bgImage.sprite = m_ui_theme.m_themeImageSpriteList[id - 1];
+        string themeName = "Fruit Kingdom";
         // Id 2 reads the Fruits score data and id 1 reads the Animals data. Other ids leave the
         // dictionary null, so On_Open must not be called for them.
         if (id == 2)
         {
             if (LocalizationManager.Instance.att_language == ELanguageType.e_cn)
-                temp = "水果农场";
+                themeName = "水果农场";
             else
-                temp = "Fruit Kingdom";
+                themeName = "Fruit Kingdom";
             m_LevelCurrentScoreDic = FruitsLevelCurrentScoreDB.Instance.GetDict();
         }
         else if( id==1)
         {
             if (LocalizationManager.Instance.att_language == ELanguageType.e_cn)
-                temp = "动物家园";
+                themeName = "动物家园";
             else
-                temp = "Animal World";
+                themeName = "Animal World";
             m_LevelCurrentScoreDic = AnimalsLevelCurrentScoreDB.Instance.GetDict();
         }
             
         else
         {
-            temp = string.Empty;
+            themeName = string.Empty;
         }
-        m_theme_levelText.text =temp;
+        m_theme_levelText.text =themeName;
 
         if (m_id < 3)
         {

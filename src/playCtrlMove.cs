@@ -454,7 +454,7 @@ public class playCtrlMove : MonoBehaviour {
     /// <summary>
     /// 读取当前关卡所有数据
     /// </summary>
-    public void loadCurrentLvelData(Level_DataPro m_level_DataPro)
+    public void loadCurrentLvelData(Level_DataPro levelDataPro)
     {
         // These lists are shared with UI_Common, not copied.
         m_colorSpriteLists = UI_Common.Instence.m_pictureSpriteLists;
@@ -464,19 +464,19 @@ public class playCtrlMove : MonoBehaviour {
 
         m_currentFinishNum = 0;
         wrongNum = 0;
-        m_currentLevelNeedFinishNum = m_level_DataPro.att_picture_FinishNum;
+        m_currentLevelNeedFinishNum = levelDataPro.att_picture_FinishNum;
 
         // Copied item by item because CreatSkelechAndColor_Start removes ids from this list. The
         // sketch list below is only read, so it is shared.
         m_currentLevelPictureIdList.Clear();
-        for (int i = 0; i < m_level_DataPro.att_picture_IdList.Count; i++)
+        for (int i = 0; i < levelDataPro.att_picture_IdList.Count; i++)
         {
-            m_currentLevelPictureIdList.Add(m_level_DataPro.att_picture_IdList[i]);
+            m_currentLevelPictureIdList.Add(levelDataPro.att_picture_IdList[i]);
         }
 
-        m_moveSpeed = m_level_DataPro.att_moveSpeed;
+        m_moveSpeed = levelDataPro.att_moveSpeed;
 
-        m_currentLevelSketchIdList = m_level_DataPro.att_sketch_IdList;
+        m_currentLevelSketchIdList = levelDataPro.att_sketch_IdList;
 
         // Must run last, because it rebuilds the slots from m_currentLevelSkecthMaxNum and places
         // the outline items.

@@ -81,12 +81,12 @@ public class playCtrl_new : MonoBehaviour
             {
                 // The offset is measured from the previous frame's cursor position, so the piece
                 // keeps its grab offset instead of jumping its centre to the finger.
-                Vector3 curMousePos = (m_cam.ScreenToWorldPoint(Input.mousePosition) - m_mousePos);
-                m_currentDrag.transform.position += (curMousePos);
+                Vector3 addMoveV3 = (m_cam.ScreenToWorldPoint(Input.mousePosition) - m_mousePos);
+                m_currentDrag.transform.position += (addMoveV3);
                 m_mousePos = m_cam.ScreenToWorldPoint(Input.mousePosition);
                 // The clamp runs after the move, so a piece never stays outside the play area for
                 // a frame.
-                CastBoundray(curMousePos);
+                CastBoundray(addMoveV3);
             }
             if (m_currentDrag == null)
             {
@@ -206,35 +206,35 @@ public class playCtrl_new : MonoBehaviour
     //碰边检测 
     void CastBoundray(Vector3 addmoveV3)
     {
-        UI_ControllerGame m_ui_controlGame = UI_ControllerGame.Instence;
-        float xdis = m_ui_controlGame.m_rightTran.position.x - m_currentDrag.transform.position.x;
+        UI_ControllerGame uiControlGame = UI_ControllerGame.Instence;
+        float xdis = uiControlGame.m_rightTran.position.x - m_currentDrag.transform.position.x;
         // Extents are half the sprite size. For example, with the right edge at x=5 and
         // extents.x=0.5, a piece at 4.8 gives xdis 0.2, so it is placed at 4.5.
         if (xdis < m_currentDrag.m_slfeSpriteRenderer.bounds.extents.x)
         {
 
-            m_currentDrag.transform.position = new Vector3(m_ui_controlGame.m_rightTran.position.x - m_currentDrag.m_slfeSpriteRenderer.bounds.extents.x, m_currentDrag.transform.position.y, 0);
+            m_currentDrag.transform.position = new Vector3(uiControlGame.m_rightTran.position.x - m_currentDrag.m_slfeSpriteRenderer.bounds.extents.x, m_currentDrag.transform.position.y, 0);
         }
         else
         {
-            float leftdis = m_ui_controlGame.m_leftTran.position.x - m_currentDrag.transform.position.x;
+            float leftdis = uiControlGame.m_leftTran.position.x - m_currentDrag.transform.position.x;
             if (leftdis > -m_currentDrag.m_slfeSpriteRenderer.bounds.extents.x)
             {
-                m_currentDrag.transform.position = new Vector3(m_ui_controlGame.m_leftTran.position.x + m_currentDrag.m_slfeSpriteRenderer.bounds.extents.x, m_currentDrag.transform.position.y, 0);
+                m_currentDrag.transform.position = new Vector3(uiControlGame.m_leftTran.position.x + m_currentDrag.m_slfeSpriteRenderer.bounds.extents.x, m_currentDrag.transform.position.y, 0);
             }
         }
 
-        float ydis = m_ui_controlGame.m_topTran.position.y - m_currentDrag.transform.position.y;
+        float ydis = uiControlGame.m_topTran.position.y - m_currentDrag.transform.position.y;
         if (ydis < m_currentDrag.m_slfeSpriteRenderer.bounds.extents.y)
         {
-            m_currentDrag.transform.position = new Vector3(m_currentDrag.transform.position.x, m_ui_controlGame.m_topTran.position.y - m_currentDrag.m_slfeSpriteRenderer.bounds.extents.y, 0);
+            m_currentDrag.transform.position = new Vector3(m_currentDrag.transform.position.x, uiControlGame.m_topTran.position.y - m_currentDrag.m_slfeSpriteRenderer.bounds.extents.y, 0);
         }
         else
         {
-            float botdis = m_ui_controlGame.m_bottomTran.position.y - m_currentDrag.transform.position.y;
+            float botdis = uiControlGame.m_bottomTran.position.y - m_currentDrag.transform.position.y;
             if (botdis > -m_currentDrag.m_slfeSpriteRenderer.bounds.extents.y)
             {
-                m_currentDrag.transform.position = new Vector3(m_currentDrag.transform.position.x, m_ui_controlGame.m_bottomTran.position.y + m_currentDrag.m_slfeSpriteRenderer.bounds.extents.y, 0);
+                m_currentDrag.transform.position = new Vector3(m_currentDrag.transform.position.x, uiControlGame.m_bottomTran.position.y + m_currentDrag.m_slfeSpriteRenderer.bounds.extents.y, 0);
             }
         }
     }
@@ -315,13 +315,13 @@ public class playCtrl_new : MonoBehaviour
 
     }
 
-    int caculateSketchId(List<int> m_pictureIdList)
+    int caculateSketchId(List<int> pictureIdList)
     {
         // The first draw comes only from the first half of the sketch list. If it matches a chosen
         // picture, the draw moves to a later index.
         int randomIndexSket = Random.Range(0, m_currentLevelSketchIdList.Count / 2);
         int sketchId = m_currentLevelSketchIdList[randomIndexSket] - 1;
-        if (m_pictureIdList.Contains(sketchId))
+        if (pictureIdList.Contains(sketchId))
         {
             randomIndexSket = Random.Range(randomIndexSket + 1, m_currentLevelSketchIdList.Count);
         }
@@ -338,29 +338,29 @@ public class playCtrl_new : MonoBehaviour
         // screen.
         if (haveNum >= 2)
         {
-            randomIndexSket = caculateSketchId(m_pictureIdList);
+            randomIndexSket = caculateSketchId(pictureIdList);
         }
         return randomIndexSket;
     }
 
     //加载当前关卡数据
-    public void loadCurrentLvelData(Level_DataPro m_level_DataPro)
+    public void loadCurrentLvelData(Level_DataPro levelDataPro)
     {
         m_colorSpriteLists = UI_Common.Instence.m_pictureSpriteLists;
         m_skelechSpriteLists = UI_Common.Instence.m_skelechSpriteLists;
         m_showderSpriteLists = UI_Common.Instence.m_shaderSpriteLists;
         m_currentFinishNum = 0;
         wrongNum = 0;
-        m_currentLevelNeedFinishNum = m_level_DataPro.att_picture_FinishNum;
+        m_currentLevelNeedFinishNum = levelDataPro.att_picture_FinishNum;
         m_currentLevelPictureIdList.Clear();
-        for (int i = 0; i < m_level_DataPro.att_picture_IdList.Count; i++)
+        for (int i = 0; i < levelDataPro.att_picture_IdList.Count; i++)
         {
-            m_currentLevelPictureIdList.Add(m_level_DataPro.att_picture_IdList[i]);
+            m_currentLevelPictureIdList.Add(levelDataPro.att_picture_IdList[i]);
         }
 
         // This list is shared with the level data, not copied. The picture list is copied because
         // spawning removes entries from it.
-        m_currentLevelSketchIdList = m_level_DataPro.att_sketch_IdList;
+        m_currentLevelSketchIdList = levelDataPro.att_sketch_IdList;
         resetData();
     }
     //恢复数据
