@@ -60,32 +60,32 @@ public class AnchorSpManager : MonoBehaviour {
 			// Keeps the sprite's original distance from its border: offset from the stored limit
 			// is reapplied to the moved border, e.g. 1 unit right of x=-5 stays 1 right of x=-6.
 			Vector3 madeMinPos = new Vector3(m_min_x,sp.transform.position.y,sp.transform.position.z);
-			Vector3 riginOffSet = sp.transform.position - madeMinPos;
-			Vector3 resultPos =  new Vector3(m_left.transform.position.x,sp.transform.position.y,sp.transform.position.z) + riginOffSet;
+			Vector3 originOffset = sp.transform.position - madeMinPos;
+			Vector3 resultPos =  new Vector3(m_left.transform.position.x,sp.transform.position.y,sp.transform.position.z) + originOffset;
 			sp.transform.position = resultPos;
 		}
 			break;
 		case EMyAnchorSpType.e_right:
 		{
 			Vector3 madeMaxPos = new Vector3(m_max_x,sp.transform.position.y,sp.transform.position.z);
-			Vector3 riginOffSet = sp.transform.position - madeMaxPos;
-			Vector3 resultPos =  new Vector3(m_right.transform.position.x,sp.transform.position.y,sp.transform.position.z) + riginOffSet;
+			Vector3 originOffset = sp.transform.position - madeMaxPos;
+			Vector3 resultPos =  new Vector3(m_right.transform.position.x,sp.transform.position.y,sp.transform.position.z) + originOffset;
 			sp.transform.position = resultPos;
 		}
 			break;
 		case EMyAnchorSpType.e_top:
 		{
 			Vector3 madeMaxPos = new Vector3(sp.transform.position.x,m_max_y,sp.transform.position.z);
-			Vector3 riginOffSet = sp.transform.position - madeMaxPos;
-			Vector3 resultPos =  new Vector3(sp.transform.position.x,m_top.transform.position.y,sp.transform.position.z) + riginOffSet;
+			Vector3 originOffset = sp.transform.position - madeMaxPos;
+			Vector3 resultPos =  new Vector3(sp.transform.position.x,m_top.transform.position.y,sp.transform.position.z) + originOffset;
 			sp.transform.position = resultPos;
 		}
 			break;
 		case EMyAnchorSpType.e_bottom:
 		{
 			Vector3 madeMinPos = new Vector3(sp.transform.position.x,m_min_y,sp.transform.position.z);
-			Vector3 riginOffSet = sp.transform.position - madeMinPos;
-			Vector3 resultPos =  new Vector3(sp.transform.position.x,m_bottom.transform.position.y,sp.transform.position.z) + riginOffSet;
+			Vector3 originOffset = sp.transform.position - madeMinPos;
+			Vector3 resultPos =  new Vector3(sp.transform.position.x,m_bottom.transform.position.y,sp.transform.position.z) + originOffset;
 			sp.transform.position = resultPos;
 		}
 			break;

@@ -19,7 +19,7 @@ public class AnimalsLevelCurrentScoreDB
 
         // Returns the dictionary read back from storage, so the caller sees only what survives a
         // round trip, for example nothing past level 40.
-        var starsString = GetTxtByList_1(currentDict);
+        var starsString = GetTxtByDict(currentDict);
 
         PlayerPrefs.SetString(AnimalLevelScoreKey, starsString);
 
@@ -30,7 +30,7 @@ public class AnimalsLevelCurrentScoreDB
     /// Writes only the values, each followed by a comma, in enumeration order, so {1:3, 2:0}
     /// becomes "3,0,". A value's position stands for its level.
     /// </summary>
-    public string GetTxtByList_1(Dictionary<int, int> dict)
+    public string GetTxtByDict(Dictionary<int, int> dict)
     {
         StringBuilder sb = new StringBuilder();
 
@@ -50,7 +50,7 @@ public class AnimalsLevelCurrentScoreDB
     public Dictionary<int, int> GetDict()
     {
 
-        Dictionary<int, int> currentDict = GetEmptyDict_1();
+        Dictionary<int, int> currentDict = GetEmptyDict();
         string starsText = PlayerPrefs.GetString(AnimalLevelScoreKey);
         if (string.IsNullOrEmpty(starsText))
         {
@@ -90,7 +90,7 @@ public class AnimalsLevelCurrentScoreDB
     /// <summary>
     /// 一开始创建字典也为空
     /// </summary>
-    private Dictionary<int, int> GetEmptyDict_1()
+    private Dictionary<int, int> GetEmptyDict()
     {
         // Returns levels 1 to m_AnimalMaxLevel with 0 stars each, which is also the result when
         // nothing is stored.

@@ -19,7 +19,7 @@ public class FruitsLevelCurrentScoreDB
     {
 
         // The returned dictionary is re-read from storage, so only the first 40 levels come back.
-        var starsString = GetTxtByList_1(currentDict);
+        var starsString = GetTxtByDict(currentDict);
 
         PlayerPrefs.SetString(FruitLevelScoreKey, starsString);
 
@@ -30,7 +30,7 @@ public class FruitsLevelCurrentScoreDB
     /// Writes values only, each followed by a comma, in enumeration order, so {1:2, 2:3} becomes
     /// "2,3,".
     /// </summary>
-    public string GetTxtByList_1(Dictionary<int, int> dict)
+    public string GetTxtByDict(Dictionary<int, int> dict)
     {
         StringBuilder sb = new StringBuilder();
 
@@ -50,7 +50,7 @@ public class FruitsLevelCurrentScoreDB
     public Dictionary<int, int> GetDict()
     {
 
-        Dictionary<int, int> currentDict = GetEmptyDict_1();
+        Dictionary<int, int> currentDict = GetEmptyDict();
         string starsText = PlayerPrefs.GetString(FruitLevelScoreKey);
         if (string.IsNullOrEmpty(starsText))
         {
@@ -89,7 +89,7 @@ public class FruitsLevelCurrentScoreDB
     /// <summary>
     /// 一开始创建字典也为空
     /// </summary>
-    private Dictionary<int, int> GetEmptyDict_1()
+    private Dictionary<int, int> GetEmptyDict()
     {
         Dictionary<int, int> currentDict = new Dictionary<int, int>();
         // Returns levels 1 to m_FruitMaxLevel with 0 stars each.

@@ -53,8 +53,8 @@ public class LocalizationManager : MonoBehaviour {
 		// A missing asset is skipped and nothing is loaded; the built message is never logged.
 		if(ta == null )
 		{
-			StringBuilder strbulder = new StringBuilder();
-			strbulder.AppendFormat("the {0} of resource is not exist!!!",name);
+			StringBuilder stringBuilder = new StringBuilder();
+			stringBuilder.AppendFormat("the {0} of resource is not exist!!!",name);
 
 			return;
 		}

@@ -69,7 +69,7 @@ public class PlayCtrl : MonoBehaviour
 
 
 
-    private bool m_isNotContro = true;
+    private bool m_isNotControl = true;
     /// <summary>
     /// Read once when the component is constructed. The boundary checks use this copy, while Update
     /// reads Instence afresh each frame.
@@ -108,7 +108,7 @@ public class PlayCtrl : MonoBehaviour
             {
                 // Any hit counts as player activity and holds back the idle hint, even when the
                 // piece is not draggable.
-                m_isNotContro = false;
+                m_isNotControl = false;
                 m_currentDrag = hitInfo.collider.gameObject.GetComponent<ItemScript>();
                 // Every collider on layer 10 must carry an ItemScript, because e_ItemType is read
                 // before the null check below. Only centre pieces can be dragged.
@@ -139,7 +139,7 @@ public class PlayCtrl : MonoBehaviour
             }
         }
 
-        #region key1
+        #region drag
         if (Input.GetMouseButton(0))
         {
             // Holding the button counts as activity, so the idle timer restarts every frame.
@@ -147,7 +147,7 @@ public class PlayCtrl : MonoBehaviour
             if (m_currentDrag != null)
             {
                 //防止快点导致的与提示冲突
-                m_isNotContro = false;
+                m_isNotControl = false;
                 // The piece moves by the cursor's change since the last frame, which keeps the
                 // grab offset. Example: a piece at (2,1) is pressed at (2.5,1) and the cursor
                 // moves to (3,1); the delta (0.5,0) puts the piece at (2.5,1), still 0.5 left of
@@ -256,7 +256,7 @@ public class PlayCtrl : MonoBehaviour
                     m_currentDrag = null;
                     // The match ends the drag (its release is not seen while the finish is
                     // pending), so the idle timer may run again.
-                    m_isNotContro = true;
+                    m_isNotControl = true;
 
                     // This is always true, so Update returns after a match and skips the release
                     // and idle-timer steps for that frame.
@@ -281,7 +281,7 @@ public class PlayCtrl : MonoBehaviour
                 return;
             }
             // After a release the idle timer may run again.
-            m_isNotContro = true;
+            m_isNotControl = true;
             // An unmatched piece springs back to m_defaultPst and counts as a wrong attempt. The
             // total is passed to OverGame when the level ends.
             if (m_currentDrag.e_ItemState == E_itemState.e_unFinish)
@@ -306,7 +306,7 @@ public class PlayCtrl : MonoBehaviour
         #endregion
 
         //长时间没有操作 播放提示动画
-        if (m_isNotContro)
+        if (m_isNotControl)
         {
             // The hint plays after 4 idle seconds. The timer then restarts, so the hint repeats
             // every 4 seconds while the player stays idle.
@@ -393,8 +393,8 @@ public class PlayCtrl : MonoBehaviour
     {
         // Each edge uses a signed distance, so a centre beyond the edge is also pulled back.
         // Example: extents.x 0.5, right edge at 3, centre at 2.8 moves to 2.5.
-        float tmpDist_01 = uI_Manage.m_rightTran.position.x - m_currentDrag.transform.position.x;
-        if (tmpDist_01 < m_currentDrag.m_slfeSpriteRenderer.bounds.extents.x)
+        float tmpRightDist = uI_Manage.m_rightTran.position.x - m_currentDrag.transform.position.x;
+        if (tmpRightDist < m_currentDrag.m_slfeSpriteRenderer.bounds.extents.x)
         {
             m_currentDrag.transform.position = new Vector3(uI_Manage.m_rightTran.position.x - m_currentDrag.m_slfeSpriteRenderer.bounds.extents.x, m_currentDrag.transform.position.y, 0);
         }
@@ -402,22 +402,22 @@ public class PlayCtrl : MonoBehaviour
         {
             // The else branch means at most one horizontal edge and one vertical edge are applied
             // per call.
-            float tmpDist_02 = uI_Manage.m_leftTran.position.x - m_currentDrag.transform.position.x;
-            if (tmpDist_02 > -m_currentDrag.m_slfeSpriteRenderer.bounds.extents.x)
+            float tmpLeftDist = uI_Manage.m_leftTran.position.x - m_currentDrag.transform.position.x;
+            if (tmpLeftDist > -m_currentDrag.m_slfeSpriteRenderer.bounds.extents.x)
             {
                 m_currentDrag.transform.position = new Vector3(uI_Manage.m_leftTran.position.x + m_currentDrag.m_slfeSpriteRenderer.bounds.extents.x, m_currentDrag.transform.position.y, 0);
             }
         }
 
-        float tmpDist_03 = uI_Manage.m_topTran.position.y - m_currentDrag.transform.position.y;
-        if (tmpDist_03 < m_currentDrag.m_slfeSpriteRenderer.bounds.extents.y)
+        float tmpTopDist = uI_Manage.m_topTran.position.y - m_currentDrag.transform.position.y;
+        if (tmpTopDist < m_currentDrag.m_slfeSpriteRenderer.bounds.extents.y)
         {
             m_currentDrag.transform.position = new Vector3(m_currentDrag.transform.position.x, uI_Manage.m_topTran.position.y - m_currentDrag.m_slfeSpriteRenderer.bounds.extents.y, 0);
         }
         else
         {
-            float tmpDist_04 = uI_Manage.m_bottomTran.position.y - m_currentDrag.transform.position.y;
-            if (tmpDist_04 > -m_currentDrag.m_slfeSpriteRenderer.bounds.extents.y)
+            float tmpBottomDist = uI_Manage.m_bottomTran.position.y - m_currentDrag.transform.position.y;
+            if (tmpBottomDist > -m_currentDrag.m_slfeSpriteRenderer.bounds.extents.y)
             {
                 m_currentDrag.transform.position = new Vector3(m_currentDrag.transform.position.x, uI_Manage.m_bottomTran.position.y + m_currentDrag.m_slfeSpriteRenderer.bounds.extents.y, 0);
             }
@@ -729,29 +729,29 @@ public class PlayCtrl : MonoBehaviour
     {
         // Applies the same edge tests as CastBoundray, but reports the result instead of clamping.
         bool tmpIsMoveSlow = false;
-        float tmpDist_01 = uI_Manage.m_rightTran.position.x - item.transform.position.x;
-        if (tmpDist_01 < item.m_slfeSpriteRenderer.bounds.extents.x)
+        float tmpRightDist = uI_Manage.m_rightTran.position.x - item.transform.position.x;
+        if (tmpRightDist < item.m_slfeSpriteRenderer.bounds.extents.x)
         {
             tmpIsMoveSlow = true;
         }
         else
         {
-            float tmpDist_02 = uI_Manage.m_leftTran.position.x - item.transform.position.x;
-            if (Mathf.Abs(tmpDist_02) < item.m_slfeSpriteRenderer.bounds.extents.x)
+            float tmpLeftDist = uI_Manage.m_leftTran.position.x - item.transform.position.x;
+            if (Mathf.Abs(tmpLeftDist) < item.m_slfeSpriteRenderer.bounds.extents.x)
             {
                 tmpIsMoveSlow = true;
             }
         }
 
-        float tmpDist_03 = uI_Manage.m_topTran.position.y - item.transform.position.y;
-        if (Mathf.Abs(tmpDist_03) < item.m_slfeSpriteRenderer.bounds.extents.y)
+        float tmpTopDist = uI_Manage.m_topTran.position.y - item.transform.position.y;
+        if (Mathf.Abs(tmpTopDist) < item.m_slfeSpriteRenderer.bounds.extents.y)
         {
             tmpIsMoveSlow = true;
         }
         else
         {
-            float tmpDist_04 = uI_Manage.m_bottomTran.position.y - item.transform.position.y;
-            if (Mathf.Abs(tmpDist_04) < item.m_slfeSpriteRenderer.bounds.extents.y)
+            float tmpBottomDist = uI_Manage.m_bottomTran.position.y - item.transform.position.y;
+            if (Mathf.Abs(tmpBottomDist) < item.m_slfeSpriteRenderer.bounds.extents.y)
             {
                 tmpIsMoveSlow = true;
             }

@@ -137,7 +137,7 @@ public class ResResourceManager : IResourceManager
     /// Waits one frame, then loads synchronously. The callback gets null on failure and is skipped
     /// if it is null.
     /// </summary>
-    public IEnumerator LoadAssetAsycn<T>(string asset, Action<T> callback) where T : UnityEngine.Object
+    public IEnumerator LoadAssetAsync<T>(string asset, Action<T> callback) where T : UnityEngine.Object
     {
         yield return null;
         if (callback != null)
@@ -146,7 +146,7 @@ public class ResResourceManager : IResourceManager
         }
     }
 
-    public IEnumerator LoadAssetAsycn(string asset, Type type, Action<UnityEngine.Object> callback)
+    public IEnumerator LoadAssetAsync(string asset, Type type, Action<UnityEngine.Object> callback)
     {
         yield return null;
         if (callback != null)

@@ -80,14 +80,14 @@ public sealed class ResourceManager : Singleton<ResourceManager>, IResourceManag
         return ResInstance.LoadAsset(assetPath, type);
     }
 
-    public IEnumerator LoadAssetAsycn<T>(string assetPath, Action<T> callback) where T : UnityEngine.Object
+    public IEnumerator LoadAssetAsync<T>(string assetPath, Action<T> callback) where T : UnityEngine.Object
     {
-        return ResInstance.LoadAssetAsycn(assetPath, callback);
+        return ResInstance.LoadAssetAsync(assetPath, callback);
     }
 
-    public IEnumerator LoadAssetAsycn(string assetPath, Type type, Action<UnityEngine.Object> callback)
+    public IEnumerator LoadAssetAsync(string assetPath, Type type, Action<UnityEngine.Object> callback)
     {
-        return ResInstance.LoadAssetAsycn(assetPath, type, callback);
+        return ResInstance.LoadAssetAsync(assetPath, type, callback);
     }
 
     public string SnapShot()

@@ -92,7 +92,7 @@ public class Teaching : MonoBehaviour
 
 
     //世界坐标转UI
-    Vector2 WordToCanvasPos(Canvas canvas, Vector3 world)
+    Vector2 WorldToCanvasPos(Canvas canvas, Vector3 world)
     {
         Vector2 pos = Vector2.zero;
         RectTransformUtility.ScreenPointToLocalPointInRectangle(canvas.transform as RectTransform, world, canvas.GetComponent<Camera>(), out pos);
@@ -102,7 +102,7 @@ public class Teaching : MonoBehaviour
     {
         // The radius is half the diagonal from corner 0 to corner 2 in canvas space, so the circle
         // just covers the enlarged rectangle.
-        float slider = Vector2.Distance(WordToCanvasPos(canvas, corners[0]), WordToCanvasPos(canvas, corners[2])) / 2;
+        float slider = Vector2.Distance(WorldToCanvasPos(canvas, corners[0]), WorldToCanvasPos(canvas, corners[2])) / 2;
 
         Material mat;
         // The centre is found halfway between corners 0 and 3 on x and corners 0 and 1 on y, which

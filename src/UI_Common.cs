@@ -457,14 +457,14 @@ public class UI_Common : MonoBehaviour
             mY -= m_screenTo1280Dis;
         }
         // Destroy accepts null, so the first call with no earlier transition is fine.
-        Destroy(m_currentQieCahngObj);
-        m_currentQieCahngObj = Instantiate(m_qiechangPrefab);
-        m_currentQieCahngObj.transform.SetParent(m_canvasTrans);
-        m_currentQieCahngObj.transform.localPosition = new Vector3(0, mY, 0);
-        m_currentQieCahngObj.transform.localScale = Vector3.one;
+        Destroy(m_currentQieChangObj);
+        m_currentQieChangObj = Instantiate(m_qiechangPrefab);
+        m_currentQieChangObj.transform.SetParent(m_canvasTrans);
+        m_currentQieChangObj.transform.localPosition = new Vector3(0, mY, 0);
+        m_currentQieChangObj.transform.localScale = Vector3.one;
     }
 
-    private GameObject m_currentQieCahngObj;
+    private GameObject m_currentQieChangObj;
 
     /// <summary>
     /// Swaps in the sprite and prefab lists of the current play type; these are shared references

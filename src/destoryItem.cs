@@ -33,17 +33,17 @@ public class destoryItem : MonoBehaviour
         // Only colliders whose object is named exactly "item" are handled.
         if (collision.name == "item")
         {
-            ItemScript t_itme = collision.GetComponent<ItemScript>();
+            ItemScript t_item = collision.GetComponent<ItemScript>();
 
-            if(t_itme != null)
+            if(t_item != null)
             {
                 // In to-and-fro mode the item reverses by flipping the sign of m_plu. In every
                 // other mode it jumps back to m_startPoint, which must then be assigned.
                 if (m_playCtrl.e_MoveType == E_moveType.e_toAndFro)
                 {
-                    if (t_itme.m_pansentGameCtrl != null)
+                    if (t_item.m_pansentGameCtrl != null)
                     {
-                        t_itme.m_pansentGameCtrl.m_plu *= -1; 
+                        t_item.m_pansentGameCtrl.m_plu *= -1; 
                     }
                 }
                 else

@@ -24,7 +24,7 @@ public class DataTests
         }
 
         GameUIDataTable table = null;
-        Game.Find<AdLauncher>("AdLauncher").StartCoroutine(resources.LoadAssetAsycn<GameUIDataTable>("GameUIDataTable", t => table = t));
+        Game.Find<AdLauncher>("AdLauncher").StartCoroutine(resources.LoadAssetAsync<GameUIDataTable>("GameUIDataTable", t => table = t));
         Assert.Null(table);
         Engine.Frame();
         Assert.Equal(2, table.SeriesInfoList.Count);

@@ -26,7 +26,7 @@ public class SavedProgressTests
     public void ScoreStringsReadBackByPosition()
     {
         Game.Start();
-        Assert.Equal("3,0,2,", AnimalsLevelCurrentScoreDB.Instance.GetTxtByList_1(new Dictionary<int, int> { { 1, 3 }, { 2, 0 }, { 3, 2 } }));
+        Assert.Equal("3,0,2,", AnimalsLevelCurrentScoreDB.Instance.GetTxtByDict(new Dictionary<int, int> { { 1, 3 }, { 2, 0 }, { 3, 2 } }));
         PlayerPrefs.SetString(FruitsLevelCurrentScoreDB.FruitLevelScoreKey, "1,x,3,");
         Dictionary<int, int> read = FruitsLevelCurrentScoreDB.Instance.GetDict();
         Assert.Equal(new[] { 1, 0, 3, 0 }, new[] { read[1], read[2], read[3], read[15] });
