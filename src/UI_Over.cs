@@ -93,9 +93,9 @@ public class UI_Over : MonoBehaviour
 
         m_ui_common.creatQieChang(365f, false);
         m_ui_common.m_panel_zhaezhao.SetActive(true);
-        // After level 15 of game type 1, play moves on to type 2 at level 1 and its data is
+        // After the last level of game type 1, play moves on to type 2 at level 1 and its data is
         // reloaded. Otherwise the level simply goes up by one.
-        if (PlayerAccountDB.GetPlayGameType == 1 && PlayerAccountDB.CurrentLevel >= 15)
+        if (PlayerAccountDB.GetPlayGameType == 1 && PlayerAccountDB.CurrentLevel >= m_ui_common.m_AnimalMaxLevel)
         {
             PlayerAccountDB.SetPlayGameType(2);
             PlayerAccountDB.SetCurrentLevel (1);
@@ -147,18 +147,18 @@ public class UI_Over : MonoBehaviour
         else
             m_finishPicture.sprite = m_finishSpriteList[currentScore];
 
-        // Type 2 level 15 has no next level, so its button is hidden.
-        if (PlayerAccountDB.GetPlayGameType == 2 && id == 15)
+        // The last level of type 2 has no next level, so its button is hidden.
+        if (PlayerAccountDB.GetPlayGameType == 2 && id == m_ui_common.m_FruitMaxLevel)
             m_nextLevelObj.SetActive(false);
         m_overStarCountText.text = m_ui_common.LoadCurrentLevelStar() + "/45";
         CurrentScore = currentScore;
         // Lights one star every 0.2 s after 1.3 s, from zero: an earlier result's animation is
         // stopped first.
         count_tx = 0;
-        CancelInvoke("ShowGetCoinTX");
-        InvokeRepeating("ShowGetCoinTX", 1.3f, 0.2f);    
+        CancelInvoke("ShowGetStarTX");
+        InvokeRepeating("ShowGetStarTX", 1.3f, 0.2f);    
     }
-    void ShowGetCoinTX()
+    void ShowGetStarTX()
     {
         if (count_tx < CurrentScore)
         {
@@ -172,7 +172,7 @@ public class UI_Over : MonoBehaviour
         else
         {
             count_tx = 0;
-            CancelInvoke("ShowGetCoinTX");
+            CancelInvoke("ShowGetStarTX");
         }
     }
     void playLiHuaClip()
