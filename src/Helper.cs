@@ -17,14 +17,14 @@ public static class Helper
     public static GameObject AddChild(GameObject child, GameObject parent)
     {
         //设置本地坐标，与之前一致
-        Vector3 tempV3 = child.transform.localScale;
+        Vector3 scaleV3 = child.transform.localScale;
         Vector3 localV3 = child.transform.localPosition;
         Quaternion localQ = child.transform.localRotation;
         // Assigning parent keeps the world pose. The local scale, rotation and position are saved
         // first and restored afterwards so the child keeps its old local values under the new
         // parent.
         child.transform.parent = parent.transform;
-        child.transform.localScale = tempV3;
+        child.transform.localScale = scaleV3;
         child.transform.localRotation = localQ;
         child.transform.localPosition = localV3;
         return child;

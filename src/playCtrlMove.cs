@@ -267,35 +267,35 @@ public class playCtrlMove : MonoBehaviour {
     /// </summary>
     private void CastBoundray(Vector3 addmoveV3)
     {
-        UI_ControllerGame UI_C = UI_ControllerGame.Instence;
+        UI_ControllerGame uiControlGame = UI_ControllerGame.Instence;
         //判定右边界
-        float offsetx = UI_C.m_rightTran.position.x - m_currentDrag.transform.position.x;
-        if (offsetx < m_currentDrag.m_slfeSpriteRenderer.bounds.extents.x)
+        float rightOffset = uiControlGame.m_rightTran.position.x - m_currentDrag.transform.position.x;
+        if (rightOffset < m_currentDrag.m_slfeSpriteRenderer.bounds.extents.x)
         {
-            m_currentDrag.transform.position = new Vector3(UI_C.m_rightTran.position.x - m_currentDrag.m_slfeSpriteRenderer.bounds.extents.x, m_currentDrag.transform.position.y, 0);
+            m_currentDrag.transform.position = new Vector3(uiControlGame.m_rightTran.position.x - m_currentDrag.m_slfeSpriteRenderer.bounds.extents.x, m_currentDrag.transform.position.y, 0);
         }
         else
         {
             //判定左边界
-            float xoffset = UI_C.m_leftTran.position.x - m_currentDrag.transform.position.x;
-            if (xoffset > -m_currentDrag.m_slfeSpriteRenderer.bounds.extents.x)
+            float leftOffset = uiControlGame.m_leftTran.position.x - m_currentDrag.transform.position.x;
+            if (leftOffset > -m_currentDrag.m_slfeSpriteRenderer.bounds.extents.x)
             {
-                m_currentDrag.transform.position = new Vector3(UI_C.m_leftTran.position.x + m_currentDrag.m_slfeSpriteRenderer.bounds.extents.x, m_currentDrag.transform.position.y, 0);
+                m_currentDrag.transform.position = new Vector3(uiControlGame.m_leftTran.position.x + m_currentDrag.m_slfeSpriteRenderer.bounds.extents.x, m_currentDrag.transform.position.y, 0);
             }
         }
 
         // Top and bottom work like right and left, using extents.y as the half-height.
-        float offsety = UI_C.m_topTran.position.y - m_currentDrag.transform.position.y;
-        if (offsety < m_currentDrag.m_slfeSpriteRenderer.bounds.extents.y)
+        float topOffset = uiControlGame.m_topTran.position.y - m_currentDrag.transform.position.y;
+        if (topOffset < m_currentDrag.m_slfeSpriteRenderer.bounds.extents.y)
         {
-            m_currentDrag.transform.position = new Vector3(m_currentDrag.transform.position.x, UI_C.m_topTran.position.y - m_currentDrag.m_slfeSpriteRenderer.bounds.extents.y, 0);
+            m_currentDrag.transform.position = new Vector3(m_currentDrag.transform.position.x, uiControlGame.m_topTran.position.y - m_currentDrag.m_slfeSpriteRenderer.bounds.extents.y, 0);
         }
         else
         {
-            float xoffset = UI_C.m_bottomTran.position.y - m_currentDrag.transform.position.y;
-            if (xoffset > -m_currentDrag.m_slfeSpriteRenderer.bounds.extents.y)
+            float bottomOffset = uiControlGame.m_bottomTran.position.y - m_currentDrag.transform.position.y;
+            if (bottomOffset > -m_currentDrag.m_slfeSpriteRenderer.bounds.extents.y)
             {
-                m_currentDrag.transform.position = new Vector3(m_currentDrag.transform.position.x, UI_C.m_bottomTran.position.y + m_currentDrag.m_slfeSpriteRenderer.bounds.extents.y, 0);
+                m_currentDrag.transform.position = new Vector3(m_currentDrag.transform.position.x, uiControlGame.m_bottomTran.position.y + m_currentDrag.m_slfeSpriteRenderer.bounds.extents.y, 0);
             }
         }
     }
@@ -385,8 +385,8 @@ public class playCtrlMove : MonoBehaviour {
             //随机选择将要创建的物体的位置下标
             int index = UnityEngine.Random.Range(0, m_sceneSketchItemIdList.Count);
             //赋值需要创建的物体的真实位置下标
-            int index1 = m_sceneSketchItemIdList[index];
-            creatsketchGameObjIdPositionIdList.Add(index1);
+            int indexPst = m_sceneSketchItemIdList[index];
+            creatsketchGameObjIdPositionIdList.Add(indexPst);
 
             //图片所有资源的id
             int newResourceId = 0;
@@ -406,7 +406,7 @@ public class playCtrlMove : MonoBehaviour {
                 m_targetItemList.Add(m_currentLvelSkelechItemList[i]);
                 m_sceneHaveSketchIdList.Add(newResourceId);
 
-                m_sceneSketchItemIdList.Remove(index1);
+                m_sceneSketchItemIdList.Remove(indexPst);
             }
             else {
                 Debug.Log(i+"/////");
@@ -428,8 +428,8 @@ public class playCtrlMove : MonoBehaviour {
     /// </summary>
     private int caculateSketchId()
     {
-        int p = UnityEngine.Random.Range(0, m_currentLevelSketchIdList.Count);
-        int id = m_currentLevelSketchIdList[p] - 1;
+        int index = UnityEngine.Random.Range(0, m_currentLevelSketchIdList.Count);
+        int id = m_currentLevelSketchIdList[index] - 1;
         int num = 0;
         for (int c = 0; c < m_sceneHaveSketchIdList.Count; c++)
         {
@@ -442,10 +442,10 @@ public class playCtrlMove : MonoBehaviour {
         if(num >=2)
         {
             Debug.Log(id);
-            p = caculateSketchId();
+            index = caculateSketchId();
         }
 
-        return p;
+        return index;
     }
 
 
