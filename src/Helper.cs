@@ -65,8 +65,7 @@ public static class Helper
         float tt = (1 - t) * (1 - t);
         float qz = t * (1 - t);
         float qt = t * t;
-        Vector3 p = (tt * p0) + (2 * qz * p1) + (qt * p2);
-        return p;
+        return (tt * p0) + (2 * qz * p1) + (qt * p2);
     }
 
     public static void PlayBgm(string name)

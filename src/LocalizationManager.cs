@@ -1,7 +1,6 @@
 using UnityEngine;
 using LitJson;
 using System.Collections.Generic;
-using System.Text;
 using UnityEngine.UI;
 using System;
 
@@ -50,12 +49,9 @@ public class LocalizationManager : MonoBehaviour {
 	{
 		TextAsset ta = Singleton<ResourceManager>.Instance.LoadObject( name , typeof(TextAsset) ) as TextAsset;
 
-		// A missing asset is skipped and nothing is loaded; the built message is never logged.
+		// A missing asset is skipped and nothing is loaded.
 		if(ta == null )
 		{
-			StringBuilder stringBuilder = new StringBuilder();
-			stringBuilder.AppendFormat("the {0} of resource is not exist!!!",name);
-
 			return;
 		}
 		

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Text;
 using LitJson;
 using UnityEngine;
 using UnityEngine.UI;
@@ -50,8 +49,6 @@ public sealed class PropertyManager : Singleton<PropertyManager>
         // null.
         if (textAsset == null)
         {
-            StringBuilder stringBuilder = new StringBuilder();
-            stringBuilder.AppendFormat("the {0} of resource is not exist!!!", name);
             return;
         }
 
@@ -85,8 +82,6 @@ public sealed class PropertyManager : Singleton<PropertyManager>
         }
         else
         {
-            StringBuilder stringBuilder = new StringBuilder();
-            stringBuilder.AppendFormat("the \"{0}\" of hero data is not exist!!!", themeAndId);
             return result;
         }
     }
